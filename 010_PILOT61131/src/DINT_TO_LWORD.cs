@@ -1,0 +1,34 @@
+using System.Runtime.CompilerServices;
+using Pilot.Iec61131;
+using Pilot.Iec61131.OscatBasic;
+using Pilot.Iec61131.OscatBuildingAutomation;
+using Pilot.Iec61131.Siemens.Iec61131.System;
+using static System.Math;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Sign-extends to 64 bits and then reinterprets the bits. For example, -1 becomes
+    /// 0xFFFFFFFFFFFFFFFF.
+    /// </summary>
+    [FUNCTION("LWORD", IsInline = true)]
+    public static class DINT_TO_LWORD
+    {
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static ulong __Process([VAR_INPUT("DINT")][NameVisible(false)]
+            int IN)
+        {
+            return (ulong) IN;
+        }
+
+        /// <summary>
+        /// Always returns true, even for negative inputs, which become large unsigned values.
+        /// </summary>
+        public static bool __Process_ENO(out ulong OUT,
+            [VAR_INPUT("DINT")][NameVisible(false)] int IN)
+        {
+            OUT = (ulong) IN;
+            return true;
+        }
+    }
+}

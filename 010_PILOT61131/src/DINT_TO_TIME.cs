@@ -1,0 +1,27 @@
+using System.Runtime.CompilerServices;
+using Pilot.Iec61131;
+using Pilot.Iec61131.OscatBasic;
+using Pilot.Iec61131.OscatBuildingAutomation;
+using Pilot.Iec61131.Siemens.Iec61131.System;
+using static System.Math;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Returns 0 for every input, because the parameter IN is never read.
+    /// </summary>
+    [FUNCTION("TIME", IsInline = true)]
+    public static class DINT_TO_TIME
+    {
+        /// <summary>
+        /// No ENO variant is defined for this conversion, only the plain __Process method.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static uint __Process([VAR_INPUT("DINT")][NameVisible(false)]
+            int IN)
+        {
+            var TIME = 0;
+            return (uint) TIME;
+        }
+    }
+}

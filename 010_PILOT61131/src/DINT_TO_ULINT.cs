@@ -1,0 +1,35 @@
+using System.Runtime.CompilerServices;
+using Pilot.Iec61131;
+using Pilot.Iec61131.OscatBasic;
+using Pilot.Iec61131.OscatBuildingAutomation;
+using Pilot.Iec61131.Siemens.Iec61131.System;
+using static System.Math;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Sign-extends and then reinterprets the bits, so negative values become huge. For example, -1
+    /// becomes 2^64-1.
+    /// </summary>
+    [FUNCTION("ULINT", IsInline = true)]
+    public static class DINT_TO_ULINT
+    {
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static ulong __Process([VAR_INPUT("DINT")] [NameVisible(false)]
+            int IN)
+        {
+            return (ulong) IN;
+        }
+
+        /// <summary>
+        /// ENO is false only for negative inputs. The reinterpreted value is still written in that
+        /// case.
+        /// </summary>
+        public static bool __Process_ENO(out ulong OUT,
+            [VAR_INPUT("DINT")] [NameVisible(false)] int IN)
+        {
+            OUT = (ulong) IN;
+            return IN >= 0;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Runtime.CompilerServices;
+using Pilot.Iec61131;
+using Pilot.Iec61131.OscatBasic;
+using Pilot.Iec61131.OscatBuildingAutomation;
+using Pilot.Iec61131.Siemens.Iec61131.System;
+using static System.Math;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Any nonzero value, including negative ones, maps to TRUE. Only 0 maps to FALSE.
+    /// </summary>
+    [FUNCTION("BOOL", IsInline = true)]
+    public static class INT_TO_BOOL
+    {
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static bool __Process([VAR_INPUT("INT")] [NameVisible(false)]
+            short IN)
+        {
+            return IN != 0;
+        }
+
+        /// <summary>
+        /// Always returns true because every INT has a defined boolean result.
+        /// </summary>
+        public static bool __Process_ENO(out bool OUT,
+            [VAR_INPUT("INT")] [NameVisible(false)] short IN)
+        {
+            OUT = IN != 0;
+            return true;
+        }
+    }
+}

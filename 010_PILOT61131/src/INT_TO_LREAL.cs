@@ -1,0 +1,33 @@
+using System.Runtime.CompilerServices;
+using Pilot.Iec61131;
+using Pilot.Iec61131.OscatBasic;
+using Pilot.Iec61131.OscatBuildingAutomation;
+using Pilot.Iec61131.Siemens.Iec61131.System;
+using static System.Math;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// A double represents every 16-bit integer exactly.
+    /// </summary>
+    [FUNCTION("LREAL", IsInline = true)]
+    public static class INT_TO_LREAL
+    {
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public static double __Process([VAR_INPUT("INT")] [NameVisible(false)]
+            short IN)
+        {
+            return IN;
+        }
+
+        /// <summary>
+        /// Always returns true because the conversion is exact for every input.
+        /// </summary>
+        public static bool __Process_ENO(out double OUT,
+            [VAR_INPUT("INT")] [NameVisible(false)] short IN)
+        {
+            OUT = IN;
+            return true;
+        }
+    }
+}

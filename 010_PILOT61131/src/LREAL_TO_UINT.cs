@@ -1,0 +1,23 @@
+using System;
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+    [FUNCTION("UINT", IsInline = true)]
+    public static class LREAL_TO_UINT
+    {
+        public static ushort __Process([VAR_INPUT("LREAL"), NameVisible(false)] double IN)
+        {
+            // Rounds half away from zero: 3.5 becomes 4.
+            return (ushort)((IN > 0) ? IN + 0.5d : IN - 0.5d);
+        }
+
+        public static bool __Process_ENO(out ushort OUT, [VAR_INPUT("LREAL"), NameVisible(false)] double IN)
+        {
+            OUT = (IN > 0) ? (ushort)(IN + 0.5) : (ushort)(IN - 0.5);
+
+            // Valid for 0..65535, judged on the unrounded input.
+            return (IN >= 0) && (IN <= UInt16.MaxValue);
+        }
+    }
+}

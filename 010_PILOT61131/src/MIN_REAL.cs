@@ -1,0 +1,35 @@
+using Pilot.Iec61131;
+using System.Collections.Immutable;
+using System.Runtime.CompilerServices;
+using PilotRT;
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Has an ENO overload that flags certain input bit patterns.
+    /// </summary>
+    [FUNCTION(hasEn: true, Pin: "REAL")]
+		public class MIN_REAL
+		{
+            public static float __Process([VAR_INPUT("REAL")] [NameVisible(false)] float IN1, [VAR_INPUT("REAL")] [NameVisible(false)] float IN2)
+			{
+                float result = IN1;
+                if (IN2 < IN1)
+				{
+                    result = IN2;
+				}
+                return result;
+            }
+            /// <summary>
+            /// OUT is written even when ENO is false.
+            /// </summary>
+            public unsafe static bool __Process_ENO(out float OUT, [NameVisible(false)] [VAR_INPUT("REAL")] float IN1, [VAR_INPUT("REAL")] [NameVisible(false)] float IN2)
+			{
+                float num = __Process(IN1, IN2);
+                OUT = num;
+                uint num2 = *(uint*)(&IN1);
+                uint num3 = *(uint*)(&IN2);
+                // The mask drops the sign bit, so both signs of that pattern are rejected.
+                return (num2 & 2147483647U) != 2139095040U && num2 != 4290772992U && (num3 & 2147483647U) != 2139095040U && num3 != 4290772992U;
+            }
+		}
+}

@@ -1,0 +1,24 @@
+using System;
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+    [FUNCTION("DWORD", IsInline = true)]
+	public static class REAL_TO_DWORD
+	{
+		public static uint __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
+		{
+			// Rounds half away from zero before the truncating cast.
+			uint result = (uint)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
+			return result;
+		}
+
+		public static bool __Process_ENO(out uint OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)
+		{
+            OUT =(IN > 0) ? (UInt32)(IN + 0.5f) : (UInt32)(IN - 0.5f);
+
+            // Accepts 0 up to, but not including, 2097152.
+            return (IN >= 0) && (IN < 2097152.0f);
+        }
+	}
+}

@@ -1,0 +1,24 @@
+using Pilot.Iec61131;
+
+
+namespace PILOT_61131
+{
+    [FUNCTION("LINT", IsInline = true)]
+	public static class REAL_TO_LINT
+	{
+		public static long __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
+		{
+			// Rounds half away from zero in single precision.
+			long result = (long)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
+			return result;
+		}
+
+		public static bool __Process_ENO(out long OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)
+		{
+            OUT = (IN > 0) ? (long)(IN + 0.5f) : (long)(IN - 0.5f);
+
+            // Both bounds are exclusive, at plus or minus 2097152.
+            return (IN > -2097152.0f) && (IN < 2097152.0f);
+        }
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using Pilot.Iec61131;
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Type conversion function
+    /// </summary>
+    [FUNCTION("ULINT", IsInline = true)]
+    public static class REAL_TO_ULINT
+    {
+        /// <summary>
+        /// Function body
+        /// </summary>
+        public static ulong __Process([VAR_INPUT("REAL")][NameVisible(false)] float IN)
+        {
+            // Adding 0.5 before the truncating cast rounds positive inputs to the nearest integer,
+            // so 7.5 gives 8.
+            if (IN > 0)
+            {
+                return (ulong)(IN + 0.5f);
+            }
+            // Zero and negative inputs subtract 0.5 so truncation rounds away from zero.
+            return (ulong)(IN - 0.5f);
+        }
+        /// <summary>
+        /// Function body
+        /// </summary>
+        public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("REAL")][NameVisible(false)] float IN)
+        {
+            // Rounds the same way as __Process, so OUT matches it for every input.
+            OUT = (IN > 0) ? (ulong)(IN + 0.5f) : (ulong)(IN - 0.5f);
+            // ENO is true only strictly inside plus or minus 2097152, and negative values inside
+            // that band also report true.
+            return (IN < 2097152 && IN > -2097152);
+        }
+    }
+}

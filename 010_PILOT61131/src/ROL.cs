@@ -1,0 +1,18 @@
+using Pilot.Iec61131;
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Generic rotate-left for any bit type; the body does nothing.
+    /// </summary>
+    [FUNCTION("ANY_BIT", IsInline = true)]
+    public static class ROL
+    {
+        /// <summary>
+        /// All arguments are passed by reference.
+        /// </summary>
+        public static void __Process(ref Any ROL, [VAR_INPUT("ANY_BIT", true)] ref Any IN, [VAR_INPUT("ANY_INT", true)] ref Any N)
+        {
+            return;
+        }
+    }
+}

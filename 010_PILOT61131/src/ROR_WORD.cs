@@ -1,0 +1,21 @@
+using Pilot.Iec61131;
+namespace PILOT_61131
+{
+    [FUNCTION("WORD")]
+    [System.Obsolete("Please use ROR instead.")]
+    public class ROR_WORD
+    {
+        /// <summary>
+        /// Returns 0 for a negative N.
+        /// </summary>
+        public static ushort __Process([VAR_INPUT("WORD")] ushort IN, [VAR_INPUT("INT")] short N)
+        {
+            if (N < 0)
+            {
+                return 0;
+            }
+            // IN is widened to int, and the cast keeps only the low 16 bits of the rotated value.
+            return (ushort)(IN >> N | IN << 16 - N);
+        }
+    }
+}

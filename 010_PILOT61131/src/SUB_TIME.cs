@@ -1,0 +1,23 @@
+using System.Numerics;
+
+namespace PILOT_61131
+{
+    /// <summary>
+    /// Subtrahiert zwei Werte vom Typ TIME.
+    /// 
+    /// Syntax:
+    /// SUB_TIME
+    /// </summary>
+    [Pilot.Iec61131.FUNCTION("TIME", IsInline = true)]
+    public static class SUB_TIME
+    {
+        /// <summary>
+        /// This always returns 0 whatever the inputs are; the subtraction is not done in this
+        /// method.
+        /// </summary>
+        public static uint __Process([Pilot.Iec61131.VAR_INPUT("TIME")][Pilot.Iec61131.NameVisible(false)] uint IN1, [Pilot.Iec61131.VAR_INPUT("TIME")][Pilot.Iec61131.NameVisible(false)] uint IN2)
+        {
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+  [FUNCTION("UDINT", IsInline = true)]
+  public static class USINT_TO_UDINT
+  {
+    public static uint __Process([VAR_INPUT("USINT"), NameVisible(false)] byte IN)
+    {
+      return IN;
+    }
+
+    /// <summary>
+    /// Every byte value fits in a uint, so the method always returns true.
+    /// </summary>
+    public static bool __Process_ENO(out uint OUT, [VAR_INPUT("USINT"), NameVisible(false)] byte IN)
+    {
+      OUT = IN;
+      return true;
+    }
+  }
+}

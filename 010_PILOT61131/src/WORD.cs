@@ -1,0 +1,3 @@
+namespace PILOT_61131
+{
+}

@@ -1,0 +1,22 @@
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+  [FUNCTION("BYTE", IsInline = true)]
+  public static class WORD_TO_BYTE
+  {
+    public static byte __Process([VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      return (byte)IN;
+    }
+
+    /// <summary>
+    /// Only the low byte is kept, so 0x1234 becomes 0x34, and the method returns false above 255.
+    /// </summary>
+    public static bool __Process_ENO(out byte OUT, [VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      OUT = (byte)IN;
+      return IN <= 255;
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+  [FUNCTION("LREAL", IsInline = true)]
+  public static class WORD_TO_LREAL
+  {
+    public static double __Process([VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      return IN;
+    }
+
+    /// <summary>
+    /// Every word value is exact as a double, so the method always returns true.
+    /// </summary>
+    public static bool __Process_ENO(out double OUT, [VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      OUT = IN;
+      return true;
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using Pilot.Iec61131;
+
+namespace PILOT_61131
+{
+  [FUNCTION("LWORD", IsInline = true)]
+  public static class WORD_TO_LWORD
+  {
+    public static ulong __Process([VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      return IN;
+    }
+
+    /// <summary>
+    /// The word is zero-extended to 64 bits, so the method always returns true.
+    /// </summary>
+    public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("WORD"), NameVisible(false)] ushort IN)
+    {
+      OUT = IN;
+      return true;
+    }
+  }
+}

@@ -1,0 +1,8 @@
+using Pilot.Iec61131;
+
+namespace PILOT_RT
+{
+    public class __RFREE
+    {
+    }
+}
