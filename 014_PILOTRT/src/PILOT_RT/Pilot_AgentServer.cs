@@ -38,6 +38,11 @@ namespace PILOT_RT
             return bytesTotal;
         }
 
+        protected override long ClientReceiveFileLength(MyReadFileCmd cmdData)
+        {
+            return new System.IO.FileInfo(ResolveFilePath(cmdData.FileName)).Length;
+        }
+
         protected override int ClientReceiveFileImpl(MyReadFileCmd cmdData)
         {
             long bytesToRead = cmdData.FileLength;
@@ -103,7 +108,20 @@ namespace PILOT_RT
 
         protected override int ClientWriteDataImpl(MyReadDataCmd cmdData)
         {
-            throw new NotImplementedException();
+            long bytesToRead = cmdData.BlockLength;
+            int bytes = 0;
+            int bytesTotal = 0;
+
+            using (var mem = new System.IO.MemoryStream(new byte[bytesToRead]))
+            {
+                while (bytesToRead > 0 && ((bytes = _netStream.Read(_buffer, 0, (bytesToRead > _buffer.Length) ? _buffer.Length : (int)bytesToRead)) > 0))
+                {
+                    mem.Write(_buffer, 0, bytes);
+                    bytesToRead -= bytes;
+                    bytesTotal += bytes;
+                }
+            }
+            return bytesTotal;
         }
 
         protected override MyCmdAck DAEMON_Control(MyCmdAction action)
@@ -145,7 +163,7 @@ namespace PILOT_RT
             long bytesToWrite = cmdData.BlockLength;
             int bytes = 0;
             int bytesTotal = 0;
-            using (System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.OpenOrCreate))
+            using (System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
             {
                 while ((bytes = _netStream.Read(_buffer, 0, _buffer.Length)) > 0)
                 {

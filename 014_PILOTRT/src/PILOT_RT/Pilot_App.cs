@@ -21,7 +21,7 @@ namespace PILOT_RT
             { typeof(AssemblyConfigurationAttribute), "Configuration"},
             { typeof(AssemblyCompanyAttribute), "Company"},
             { typeof(AssemblyProductAttribute), "Product"},
-            { typeof(AssemblyCopyrightAttribute), "Copyright "},
+            { typeof(AssemblyCopyrightAttribute), "Copyright"},
             { typeof(AssemblyTrademarkAttribute), "Trademark"},
             { typeof(AssemblyCultureAttribute), "Culture"},
             { typeof(AssemblyFileVersionAttribute), "Version"}
@@ -124,11 +124,9 @@ namespace PILOT_RT
 
         private void PrintAssemblyInfo()
         {
-            // Attributes are read from the first module, not the assembly itself.
-            var module = assembly.Modules.First();
             foreach (var item in attrs)
             {
-                var attr = module.GetCustomAttribute(item.Key);
+                var attr = assembly.GetCustomAttribute(item.Key);
                 var prop = item.Key.GetProperty(item.Value);
                 if (attr != null && prop != null)
                     Trace.WriteLine(string.Format("  {0}=\"{1}\"", item.Value, prop.GetValue(attr)));
@@ -138,7 +136,7 @@ namespace PILOT_RT
 
         #region PILOT bootstrap
         /// <summary>
-        /// True from harvest until never: StopTasks clears the list but keeps it non-null.
+        /// True from harvest until PILOT_Shutdown, so a later PILOT_Bootstrap harvests and starts again.
         /// </summary>
         public bool IsLoaded
         {
@@ -178,6 +176,7 @@ namespace PILOT_RT
             if (status == 0)
                 status = StopResources();
 
+            taskInfos = null;
             return status;
 
         }
