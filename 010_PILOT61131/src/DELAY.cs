@@ -43,12 +43,12 @@ namespace PILOT_61131
             if (RUN == true)
             {
                 // Both indices advance together and wrap at 128, which keeps their gap at N.
-                _IXIN = MOD.__Process((short)(_IXIN + 1), 128);
+                _IXIN = MOD.__Process((short)(_IXIN + 1), (short)128);
                 unsafe
                 {
                     fixed (float* __pinned__ptr_1 = &_X.ITEM0) { __pinned__ptr_1[_IXIN] = XIN; }
                 }
-                _IXOUT = MOD.__Process((short)(_IXOUT + 1), 128);
+                _IXOUT = MOD.__Process((short)(_IXOUT + 1), (short)128);
                 unsafe
                 {
                     fixed (float* __pinned__ptr_1 = &_X.ITEM0) { XOUT = __pinned__ptr_1[_IXOUT]; }

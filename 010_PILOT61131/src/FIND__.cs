@@ -1,7 +1,6 @@
 using Pilot.Iec61131;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
-using PilotRT;
 namespace PILOT_61131
 {
     /// <summary>

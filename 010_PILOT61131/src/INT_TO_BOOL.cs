@@ -1,8 +1,5 @@
 using System.Runtime.CompilerServices;
 using Pilot.Iec61131;
-using Pilot.Iec61131.OscatBasic;
-using Pilot.Iec61131.OscatBuildingAutomation;
-using Pilot.Iec61131.Siemens.Iec61131.System;
 using static System.Math;
 
 namespace PILOT_61131

@@ -1,7 +1,6 @@
 namespace PILOT_61131
 {
     using Pilot.Iec61131;
-    using RT;
 
     /// <summary>
     /// Remainder for ANY_INT types; the sign of the result follows IN1, as the C# % operator gives,

@@ -1,7 +1,6 @@
 namespace PILOT_61131
 {
     using Pilot.Iec61131;
-    using RT;
 
     /// <summary>
     /// Identity copy: every typed overload returns its input unchanged, with no conversion and no

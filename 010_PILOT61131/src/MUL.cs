@@ -3,7 +3,6 @@ using System;
 namespace PILOT_61131
 {
     using Pilot.Iec61131;
-    using RT;
 
     /// <summary>
     /// Multiplication for ANY_NUM types, marked extensible so that it accepts more than two inputs.

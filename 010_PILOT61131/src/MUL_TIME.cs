@@ -1,7 +1,6 @@
 namespace PILOT_61131
 {
     using Pilot.Iec61131;
-    using RT;
 
     [FUNCTION("TIME", IsInline = true)]
     public static class MUL_TIME

@@ -1,7 +1,5 @@
 using System;
 using Pilot.Iec61131;
-using Pilot.Iec61131.Runtime;
-using TcpMessageTest;
 
 namespace PILOT_61131
 {

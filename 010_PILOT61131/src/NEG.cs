@@ -1,7 +1,5 @@
 using Pilot.Iec61131;
-using Pilot.Iec61131.Runtime;
 using System;
-using TcpMessageTest;
 
 namespace PILOT_61131
 {

@@ -1,6 +1,4 @@
 using Pilot.Iec61131;
-using Pilot.Iec61131.Runtime;
-using TcpMessageTest;
 
 namespace PILOT_61131
 {

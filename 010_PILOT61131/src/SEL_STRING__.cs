@@ -3,7 +3,6 @@ using System;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using PilotRT;
 namespace PILOT_61131
 {
     [FUNCTION(Pin: "STRING")]

@@ -2,7 +2,6 @@ using Pilot.Iec61131;
 using System;
 using System.Collections.Immutable;
 using System.Runtime.CompilerServices;
-using PilotRT;
 namespace PILOT_61131
 {
     /// <summary>

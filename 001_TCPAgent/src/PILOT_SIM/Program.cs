@@ -1,4 +1,10 @@
-using PilotProtoLib.PilotProtoAgent.NET_Net.TCP_Agent;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using PILOT_RT;
+using PilotProtoLib;
+using TCP_Agent;
 
 namespace PILOT_SIM
 {
@@ -15,10 +21,26 @@ namespace PILOT_SIM
 
     internal class ConsoleTraceListener : System.Diagnostics.TextWriterTraceListener
     {
-        public override void Write(string message, string category) => throw null;
-        public override void Write(string message) => throw null;
-        public override void WriteLine(string message, string category) => throw null;
-        public override void WriteLine(string message) => throw null;
+        public override void Write(string message, string category)
+        {
+            lock (Console.Out)
+            {
+                var old = Console.ForegroundColor;
+                switch (category)
+                {
+                    case CatLogo: Console.ForegroundColor = ConsoleColor.Cyan; break;
+                    case CatError: Console.ForegroundColor = ConsoleColor.Red; break;
+                    case CatWarning: Console.ForegroundColor = ConsoleColor.Yellow; break;
+                    case CatInfo: Console.ForegroundColor = ConsoleColor.Green; break;
+                    case CurLeft: message = "\r" + message; break;
+                }
+                Console.Write(message);
+                Console.ForegroundColor = old;
+            }
+        }
+        public override void Write(string message) => Console.Write(message);
+        public override void WriteLine(string message, string category) => Write(message + Environment.NewLine, category);
+        public override void WriteLine(string message) => Console.WriteLine(message);
 
         /// <summary>
         /// Category strings passed with Write and WriteLine to pick how a message is shown on the
@@ -47,5 +69,47 @@ namespace PILOT_SIM
         public const string DefaultAppFileName = "Pilot_App.dll";
         public static string StartupDir = null;
         public static string StartupPath = null;
+
+        private static void Main(string[] args)
+        {
+            Trace.Listeners.Add(new ConsoleTraceListener());
+            Trace.WriteLine(Logo.LOGO, ConsoleTraceListener.CatLogo);
+
+            StartupDir = AppDomain.CurrentDomain.BaseDirectory;
+            StartupPath = Path.Combine(StartupDir, DefaultAppFileName);
+            PilotAppLoader.Default.StartupDir = StartupDir;
+            PilotAppLoader.Default.StartupPath = StartupPath;
+
+            var server = new Server
+            {
+                PlatformName = DefaultPlatform,
+                PlatformUid = CmdUidHelper.GetPlatformID(DefaultPlatform)
+            };
+            server.SetConnectionRequestHandler(OnConnectionRequest, server);
+            server.SetConnectionEventHandler(OnConnectionEvent, server);
+            server.Start();
+            Trace.WriteLine(string.Format("Platform {0} (0x{1:X8}) listening on {2}:{3}; press any key to stop.",
+                server.PlatformName, server.PlatformUid, Server.DefaultHost, Server.DefaultPort), ConsoleTraceListener.CatInfo);
+            Console.ReadKey(true);
+
+            server.Stop();
+            if (PilotAppLoader.Default.IsLoaded)
+            {
+                PilotAppLoader.Default.PILOT_Shutdown();
+                PilotAppLoader.Default.Unload();
+            }
+        }
+
+        private static bool OnConnectionRequest(object parameter, IPAddress ipAddress)
+        {
+            var server = (Server)parameter;
+            Trace.WriteLine(string.Format("Connection request from {0} ({1} open)", ipAddress, server.OpenConnections), ConsoleTraceListener.CatInfo);
+            return true;
+        }
+
+        private static void OnConnectionEvent(object parameter, ClientConnection connection, ClientConnectionEvent eventType)
+        {
+            Trace.WriteLine(string.Format("Client {0}: {1}", connection.RemoteEndpoint, eventType), ConsoleTraceListener.CatInfo);
+        }
     }
 }

@@ -1,4 +1,3 @@
-using PilotProtoLib.PilotProtoAgent.NET_Net.TCP_Agent;
 using System;
 using System.Net;
 

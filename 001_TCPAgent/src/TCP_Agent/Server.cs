@@ -1,9 +1,10 @@
 using PilotProtoLib;
-using PilotProtoLib.PilotProtoAgent.NET_Net.TCP_Agent;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 
 namespace TCP_Agent
 {
@@ -19,27 +20,108 @@ namespace TCP_Agent
         /// <summary>
         /// Upper limit on simultaneously open client connections.
         /// </summary>
-        public int MaxConnections;
+        public int MaxConnections = 10;
         public string PlatformName;
         public int PlatformUid;
 
-        public void Start() => throw null;
-        public void Stop() => throw null;
+        private readonly List<ClientConnection> connections = new List<ClientConnection>();
+        private TcpListener listener;
+        private Thread acceptThread;
+        private ConnectionRequestHandler requestHandler;
+        private object requestParameter;
+        private ConnectionEventHandler eventHandler;
+        private object eventParameter;
+
+        public void Start()
+        {
+            listener = new TcpListener(IPAddress.Parse(DefaultHost), DefaultPort);
+            listener.Start();
+            acceptThread = new Thread(AcceptLoop) { IsBackground = true, Name = "TCP_Agent" };
+            acceptThread.Start();
+        }
+
+        public void Stop()
+        {
+            listener.Stop();
+            acceptThread.Join();
+            lock (connections)
+                foreach (var connection in connections.ToList())
+                    connection.Close();
+        }
+
+        private void AcceptLoop()
+        {
+            while (true)
+            {
+                TcpClient tcp;
+                try
+                {
+                    tcp = listener.AcceptTcpClient();
+                }
+                catch (SocketException)
+                {
+                    return; // stopped
+                }
+
+                var address = ((IPEndPoint)tcp.Client.RemoteEndPoint).Address;
+                if (OpenConnections >= MaxConnections)
+                {
+                    ServerLogger.GetDefaultLogger().Warning("Connection from {0} refused: {1} connections open.", address, OpenConnections);
+                    tcp.Close();
+                    continue;
+                }
+                if (requestHandler != null && !requestHandler(requestParameter, address))
+                {
+                    tcp.Close();
+                    continue;
+                }
+
+                var connection = new ClientConnection(this, tcp);
+                lock (connections)
+                    connections.Add(connection);
+                OnConnectionEvent(connection, ClientConnectionEvent.OPENED);
+                new Thread(connection.Run) { IsBackground = true, Name = connection.RemoteEndpoint.ToString() }.Start();
+            }
+        }
+
+        internal void OnConnectionEvent(ClientConnection connection, ClientConnectionEvent eventType)
+        {
+            eventHandler?.Invoke(eventParameter, connection, eventType);
+        }
+
+        internal void Remove(ClientConnection connection)
+        {
+            lock (connections)
+                connections.Remove(connection);
+            OnConnectionEvent(connection, ClientConnectionEvent.CLOSED);
+        }
         /// <summary>
         /// The parameter object is passed back unchanged as the handler's first argument.
         /// </summary>
-        public void SetConnectionRequestHandler(ConnectionRequestHandler handler, object parameter) => throw null;
-        public void SetConnectionEventHandler(ConnectionEventHandler handler, object parameter) => throw null;
+        public void SetConnectionRequestHandler(ConnectionRequestHandler handler, object parameter)
+        {
+            requestHandler = handler;
+            requestParameter = parameter;
+        }
 
-        public int OpenConnections => throw null;
+        public void SetConnectionEventHandler(ConnectionEventHandler handler, object parameter)
+        {
+            eventHandler = handler;
+            eventParameter = parameter;
+        }
+
+        public int OpenConnections
+        {
+            get { lock (connections) return connections.Count; }
+        }
 
         public static IEnumerable<IPAddress> GetLocalIPAddresses()
         {
-            throw null;
+            return Dns.GetHostAddresses(Dns.GetHostName()).Where(x => x.AddressFamily == AddressFamily.InterNetwork);
         }
         public static IPAddress GetLocalIPAddress()
         {
-            throw null;
+            return GetLocalIPAddresses().FirstOrDefault() ?? IPAddress.Loopback;
         }
     }
 }

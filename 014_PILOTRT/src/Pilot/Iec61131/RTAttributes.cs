@@ -221,6 +221,17 @@ namespace Pilot.Iec61131
         {
             this.m_sIecType = sIecType;
         }
+
+        /// <summary>
+        /// Pin is the IEC type of the result; hasEn tells whether the function has EN/ENO.
+        /// </summary>
+        public FUNCTION(bool hasEn = false, string Pin = null)
+        {
+            this.m_sIecType = Pin;
+            HasEn = hasEn;
+        }
+
+        public bool HasEn { get; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Field)]
