@@ -5,7 +5,7 @@ using static System.Math;
 namespace PILOT_61131
 {
     /// <summary>
-    /// Returns 0 for every input, because the parameter IN is never read.
+    /// TIME in milliseconds; a negative DINT keeps its bits.
     /// </summary>
     [FUNCTION("TIME", IsInline = true)]
     public static class DINT_TO_TIME
@@ -17,7 +17,7 @@ namespace PILOT_61131
         public static uint __Process([VAR_INPUT("DINT")][NameVisible(false)]
             int IN)
         {
-            var TIME = 0;
+            var TIME = IN;
             return (uint) TIME;
         }
     }

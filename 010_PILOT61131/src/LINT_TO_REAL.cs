@@ -14,7 +14,7 @@ namespace PILOT_61131
             return IN;
         }
 
-        public static bool __Process_ENO(out float OUT, [VAR_INPUT("LINT"), NameVisible(false)] double IN)
+        public static bool __Process_ENO(out float OUT, [VAR_INPUT("LINT"), NameVisible(false)] long IN)
         {
             OUT = (float)IN;
 

@@ -4,8 +4,7 @@ namespace PILOT_61131 {
   [FUNCTION("LINT")]
   public class L_BCD_TO_LINT {
     /// <summary>
-    /// Decodes BCD to LINT, but the accepted range is capped at 2147483647 rather than the full
-    /// LINT range. Larger or malformed input gives -1.
+    /// Decodes BCD to LINT; sixteen BCD digits always fit the LINT range. Malformed input gives -1.
     /// </summary>
     public static long __Process([VAR_INPUT("LWORD"), NameVisible(false)] ulong IN) {
       long res_Full = -1;
@@ -23,7 +22,7 @@ namespace PILOT_61131 {
         IN >>= 4;
         factor *= 10;  
       }
-      if (temp <= 2147483647)
+      if (temp <= long.MaxValue)
       {
         res_Full = (long)temp;
       }
@@ -31,8 +30,7 @@ namespace PILOT_61131 {
     }
 
     /// <summary>
-    /// ENO form with the same 2147483647 cap. It returns false and -1 on an invalid nibble or
-    /// overflow.
+    /// ENO form. It returns false and -1 on an invalid nibble.
     /// </summary>
     public static bool __Process_ENO(out long OUT, [VAR_INPUT("LWORD"), NameVisible(false)] ulong IN) {
       ulong temp = 0;
@@ -51,7 +49,7 @@ namespace PILOT_61131 {
         factor *= 10;  
       }
 
-      if ((temp <= 2147483647) & Full_ENO)
+      if ((temp <= long.MaxValue) & Full_ENO)
       {
         OUT = (long)temp;
         return Full_ENO;

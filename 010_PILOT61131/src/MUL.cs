@@ -116,10 +116,8 @@ namespace PILOT_61131
 
         public static bool __Process_ENO(out ushort MUL, [VAR_INPUT("UINT", true), NameVisible(false)] ushort IN1, [VAR_INPUT("UINT", true), NameVisible(false)] ushort IN2)
         {
-            // The ushort operands are promoted to int, and the largest product, 65535 squared, is
-            // about 4.29e9. That exceeds int.MaxValue and wraps negative, so it is not caught by
-            // the result > 65535 test.
-            int result = (IN1 * IN2);
+            // Widened to uint: 65535 squared, about 4.29e9, fits and fails the range test.
+            uint result = ((uint) IN1 * IN2);
             MUL = (ushort) result;
             return !(result > 65535);
         }

@@ -40,8 +40,8 @@ namespace PILOT_61131
             ) => (byte)(-IN1);
 
         /// <summary>
-        /// This unsigned _ENO variant returns false for every input, including 0. OUT still holds
-        /// the wrapped value.
+        /// An unsigned negation is in range only for 0, so these unsigned _ENO variants are false
+        /// for every other input. OUT still holds the wrapped value.
         /// </summary>
         public static bool __Process_ENO(
             out byte OUT,
@@ -49,7 +49,7 @@ namespace PILOT_61131
             )
         {
             OUT = __Process(IN1);
-            return false;
+            return IN1 == 0;
         }
 
         public static double __Process(
@@ -177,7 +177,7 @@ namespace PILOT_61131
             )
         {
             OUT = __Process(IN1);
-            return false;
+            return IN1 == 0;
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace PILOT_61131
             )
         {
             OUT = __Process(IN1);
-            return false;
+            return IN1 == 0;
         }
 
         /// <summary>

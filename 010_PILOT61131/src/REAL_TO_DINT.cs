@@ -15,9 +15,8 @@ namespace PILOT_61131
 		public static bool __Process_ENO(out int OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
             OUT = (IN > 0) ? (int)(IN + 0.5f) : (int)(IN - 0.5f);
-            // Both bounds are exclusive, at plus or minus 2097152, which is far narrower than the
-            // int range.
-            return (IN > -2097152.0f) && (IN < 2097152.0f);
+            // The DINT range, -2^31 up to, but not including, 2^31.
+            return (IN >= -2147483648.0f) && (IN < 2147483648.0f);
         }
 	}
 }

@@ -17,8 +17,8 @@ namespace PILOT_61131
 		{
             OUT = (IN > 0) ? (long)(IN + 0.5f) : (long)(IN - 0.5f);
 
-            // Both bounds are exclusive, at plus or minus 2097152.
-            return (IN > -2097152.0f) && (IN < 2097152.0f);
+            // The LINT range, -2^63 up to, but not including, 2^63.
+            return (IN >= -9223372036854775808.0f) && (IN < 9223372036854775808.0f);
         }
 	}
 }

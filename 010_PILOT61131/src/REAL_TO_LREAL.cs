@@ -13,7 +13,7 @@ namespace PILOT_61131
 			return result;
 		}
 
-		public static bool __Process_ENO(out double OUT, [VAR_INPUT("REAL"), NameVisible(false)] ushort IN)
+		public static bool __Process_ENO(out double OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			OUT = (double)IN;
 

@@ -16,9 +16,8 @@ namespace PILOT_61131
 		{
             OUT = (IN > 0) ? (ulong)(IN + 0.5f) : (ulong)(IN - 0.5f);
 
-            // Both bounds are exclusive, at plus or minus 2097152, so small negative inputs also
-            // pass.
-            return (IN > -2097152.0f) && (IN < 2097152.0f);
+            // The LWORD range, 0 up to, but not including, 2^64.
+            return (IN >= 0.0f) && (IN < 18446744073709551616.0f);
         }
 	}
 }

@@ -16,8 +16,8 @@ namespace PILOT_61131
 		{
             OUT = (IN > 0) ? (uint)(IN + 0.5f) : (uint)(IN - 0.5f);
 
-            // Accepts 0 up to, but not including, 2097152.
-            return (IN >= 0.0f) && (IN < 2097152.0f);
+            // Accepts the DWORD range, 0 up to, but not including, 2^32.
+            return (IN >= 0.0f) && (IN < 4294967296.0f);
         }
 	}
 }

@@ -29,9 +29,8 @@ namespace PILOT_61131
         {
             // Rounds the same way as __Process, so OUT matches it for every input.
             OUT = (IN > 0) ? (ulong)(IN + 0.5f) : (ulong)(IN - 0.5f);
-            // ENO is true only strictly inside plus or minus 2097152, and negative values inside
-            // that band also report true.
-            return (IN < 2097152 && IN > -2097152);
+            // The ULINT range, 0 up to, but not including, 2^64.
+            return (IN >= 0.0f) && (IN < 18446744073709551616.0f);
         }
     }
 }

@@ -14,6 +14,8 @@ namespace PILOT_61131
             {
                 return 0;
             }
+            // Rotating by N is rotating by N modulo the width.
+            N = (short)(N % 8);
             // IN is widened to int, and the cast drops bits above bit 7. For example, 10000001
             // with N=1 gives 00000011.
             return (byte)(IN << N | IN >> 8 - N);

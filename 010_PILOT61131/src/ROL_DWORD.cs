@@ -14,6 +14,8 @@ namespace PILOT_61131
             {
                 return 0;
             }
+            // Rotating by N is rotating by N modulo the width.
+            N = (short)(N % 32);
             // C# masks a uint shift count to 5 bits, so with N=0 both halves equal IN.
             return IN << N | IN >> 32 - N;
         }

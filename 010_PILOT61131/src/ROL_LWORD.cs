@@ -14,6 +14,8 @@ namespace PILOT_61131
             {
                 return 0;
             }
+            // Rotating by N is rotating by N modulo the width.
+            N = (short)(N % 64);
             // C# masks a ulong shift count to 6 bits, so with N=0 both halves equal IN.
             return IN << N | IN >> 64 - N;
         }

@@ -14,6 +14,8 @@ namespace PILOT_61131
             {
                 return 0;
             }
+            // Rotating by N is rotating by N modulo the width.
+            N = (short)(N % 8);
             // The cast drops the bits shifted above bit 7. For example, 00000011 with N=1 gives
             // 10000001.
             return (byte)(IN >> N | IN << 8 - N);

@@ -14,6 +14,8 @@ namespace PILOT_61131
             {
                 return 0;
             }
+            // Rotating by N is rotating by N modulo the width.
+            N = (short)(N % 16);
             // IN is widened to int, and the cast keeps only the low 16 bits of the rotated value.
             return (ushort)(IN >> N | IN << 16 - N);
         }

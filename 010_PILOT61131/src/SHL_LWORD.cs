@@ -6,11 +6,11 @@ namespace PILOT_61131
     public static class SHL_LWORD
     {
         /// <summary>
-        /// Returns 0 for every IN and N, ignoring both inputs.
+        /// IN shifted left by N bits, filled with zeros; N of 64 or more gives 0.
         /// </summary>
         public static ulong __Process([VAR_INPUT("LWORD")] ulong IN, [VAR_INPUT("INT")] short N)
         {
-            return 0;
+            return N >= 64 ? (ulong)0 : (ulong)(IN << N);
         }
     }
 }

@@ -6,11 +6,11 @@ namespace PILOT_61131
     public static class SHL_WORD
     {
         /// <summary>
-        /// Returns 0 for every IN and N, ignoring both inputs.
+        /// IN shifted left by N bits, filled with zeros; N of 16 or more gives 0.
         /// </summary>
         public static ushort __Process([VAR_INPUT("WORD")] ushort IN, [VAR_INPUT("INT")] short N)
         {
-            return 0;
+            return N >= 16 ? (ushort)0 : (ushort)(IN << N);
         }
     }
 }

@@ -6,11 +6,11 @@ namespace PILOT_61131
     public static class SHR_BYTE
     {
         /// <summary>
-        /// Returns 0 for every IN and N, ignoring both inputs.
+        /// IN shifted right by N bits, filled with zeros; N of 8 or more gives 0.
         /// </summary>
         public static byte __Process([VAR_INPUT("BYTE")] byte IN, [VAR_INPUT("INT")] short N)
         {
-            return 0;
+            return N >= 8 ? (byte)0 : (byte)(IN >> N);
         }
     }
 }

@@ -6,11 +6,11 @@ namespace PILOT_61131
     public static class SHR_DWORD
     {
         /// <summary>
-        /// Returns 0 for every IN and N, ignoring both inputs.
+        /// IN shifted right by N bits, filled with zeros; N of 32 or more gives 0.
         /// </summary>
         public static uint __Process([VAR_INPUT("DWORD")] uint IN, [VAR_INPUT("INT")] short N)
         {
-            return 0;
+            return N >= 32 ? (uint)0 : (uint)(IN >> N);
         }
     }
 }

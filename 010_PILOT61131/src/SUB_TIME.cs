@@ -12,12 +12,11 @@ namespace PILOT_61131
     public static class SUB_TIME
     {
         /// <summary>
-        /// This always returns 0 whatever the inputs are; the subtraction is not done in this
-        /// method.
+        /// TIME is milliseconds in a uint, so IN2 &gt; IN1 wraps, as SUB_T_T does.
         /// </summary>
         public static uint __Process([Pilot.Iec61131.VAR_INPUT("TIME")][Pilot.Iec61131.NameVisible(false)] uint IN1, [Pilot.Iec61131.VAR_INPUT("TIME")][Pilot.Iec61131.NameVisible(false)] uint IN2)
         {
-            return 0;
+            return IN1 - IN2;
         }
     }
 }

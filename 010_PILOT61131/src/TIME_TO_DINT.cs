@@ -11,6 +11,6 @@ namespace PILOT_61131
         /// <summary>
         /// Function body
         /// </summary>
-        public static int __Process([VAR_INPUT("TIME")][NameVisible(false)] uint IN) => 0;
+        public static int __Process([VAR_INPUT("TIME")][NameVisible(false)] uint IN) => (int)IN;
     }
 }

@@ -376,7 +376,7 @@ namespace PILOT_61131
     [FUNCTION("TIME", IsInline = true)]
     public static class ADD_TIME
     {
-        public static uint __Process([NameVisible(false)] [VAR_INPUT("TIME")] uint IN1, [NameVisible(false)] [VAR_INPUT("TIME")] uint IN2) => 0;
+        public static uint __Process([NameVisible(false)] [VAR_INPUT("TIME")] uint IN1, [NameVisible(false)] [VAR_INPUT("TIME")] uint IN2) => IN1 + IN2;
     }
 
     [Obsolete("Please use ADD_TIME instead.")]

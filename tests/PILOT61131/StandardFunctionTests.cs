@@ -1,0 +1,74 @@
+using System.Threading;
+using Pilot.Iec61131;
+using PILOT_61131;
+using Xunit;
+
+#pragma warning disable CS0618 // the typed SHL_/ROL_ forms are obsolete but still called
+namespace Pilot.Tests.PILOT61131
+{
+    public class StandardFunctionTests
+    {
+        [Fact]
+        public void ShiftsFillWithZerosAndRotationsWrapModuloTheWidth()
+        {
+            Assert.Equal(0x02, SHL_BYTE.__Process(0x81, 1));
+            Assert.Equal(0, SHL_BYTE.__Process(0x81, 8));
+            Assert.Equal(1, SHR_WORD.__Process(0x8000, 15));
+            Assert.Equal(0UL, SHR_LWORD.__Process(ulong.MaxValue, 64));
+            Assert.Equal(0x03, ROL_BYTE.__Process(0x81, 9));
+            Assert.Equal(0x8000, ROR_WORD.__Process(1, 17));
+        }
+
+        [Fact]
+        public void TimeIsMillisecondsInAUint()
+        {
+            Assert.Equal(1500u, DINT_TO_TIME.__Process(1500));
+            Assert.Equal(2000, TIME_TO_DINT.__Process(2000u));
+            Assert.Equal(1500u, ADD_TIME.__Process(1000u, 500u));
+            Assert.Equal(600u, SUB_TIME.__Process(1000u, 400u));
+        }
+
+        [Fact]
+        public void EnoReportsWhetherTheResultFitsTheTargetType()
+        {
+            Assert.False(MUL.__Process_ENO(out ushort product, (ushort)65535, (ushort)65535));
+            Assert.True(MUL.__Process_ENO(out product, (ushort)300, (ushort)200));
+            Assert.Equal(60000, product);
+            Assert.True(REAL_TO_DINT.__Process_ENO(out int dint, 3000000f));
+            Assert.Equal(3000000, dint);
+            Assert.True(NEG.__Process_ENO(out byte neg, (byte)0));
+            Assert.False(NEG.__Process_ENO(out neg, (byte)1));
+            Assert.True(REAL_TO_LREAL.__Process_ENO(out double lreal, 1.5f));
+            Assert.Equal(1.5, lreal);
+            Assert.Equal(98765432109L, L_BCD_TO_LINT.__Process(0x98765432109UL));
+        }
+
+        [Fact]
+        public unsafe void ConcatJoinsStringsAndRefusesWhatDoesNotFit()
+        {
+            var in1 = new IecString80("AB");
+            var in2 = new IecString80("CD");
+            var result = new IecString80("");
+            CONCAT__.__Process(ref result.s, ref in1.s, ref in2.s);
+            Assert.Equal(4, result.s.currentLength);
+            Assert.Equal("ABCD", new string((sbyte*)result.s.GetIecString()));
+
+            var full = new IecString80(new string('x', 79));
+            Assert.False(CONCAT__.__Process_ENO(ref result.s, ref full.s, ref in2.s));
+            Assert.Equal(4, result.s.currentLength);
+        }
+
+        [Fact]
+        public void TonSetsQAfterThePresetTime()
+        {
+            var ton = new TON { IN = true, PT = 50 };
+            ton.__Process();
+            ton.__Process();
+            Assert.False(ton.Q);
+            Thread.Sleep(100);
+            ton.__Process();
+            Assert.True(ton.Q);
+            Assert.Equal(50u, ton.ET);
+        }
+    }
+}
