@@ -45,6 +45,17 @@ namespace Generic_NET_Platform
         public static MU_BLOCK MU;
     }
 
+    /// <summary>
+    /// Quality of a channel value, 2 bytes; its validity bits as IEC 61850 codes them.
+    /// </summary>
+    [Serializable]
+    public enum QUALITY : ushort
+    {
+        GOOD = 0,
+        INVALID = 1,
+        QUESTIONABLE = 3
+    }
+
     [Serializable]
     [StructLayout(LayoutKind.Explicit)]
     public struct AIxxx_CHANNEL

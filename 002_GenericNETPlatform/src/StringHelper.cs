@@ -32,6 +32,24 @@ namespace Generic_NET_Platform
             }
         }
 
+        /// <summary>
+        /// The reverse of FromArray: writes the string's ANSI bytes into array, cut to fit, and a
+        /// terminating zero.
+        /// </summary>
+        public static unsafe void ToArray(string str, ref byte[] array)
+        {
+            if (array.Length == 0) return;
+            fixed (byte* pChars = &array[0])
+            {
+                IntPtr ansi = Marshal.StringToHGlobalAnsi(str);
+                int len = 0;
+                for (byte* p = (byte*)ansi; len < array.Length - 1 && p[len] != 0; len++)
+                    pChars[len] = p[len];
+                pChars[len] = 0;
+                Marshal.FreeHGlobal(ansi);
+            }
+        }
+
         public static string GetParam(ref object IN, string name)
         {
 

@@ -93,6 +93,15 @@ namespace PILOT_FL_LIB
             public ANALOG_CHANNEL AC1;
         }
         /// <summary>
+        /// Аналоговый канал: значение в первых 4 байтах, 16 байт на канал, так что 15 каналов
+        /// занимают 240 байт TW_ANALOG_CHANNELS.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential, Size = 16)]
+        public struct ANALOG_CHANNEL
+        {
+            public float VALUE;
+        }
+        /// <summary>
         /// Fixed-size buffers need an unsafe context; each array holds three phase entries stored
         /// inline, so the struct is blittable.
         /// </summary>
@@ -354,6 +363,17 @@ namespace PILOT_FL_LIB
         public PropertyInfo[] TWPROPERTY;
         /// <summary>Количество свойств профиля. Должно быть от 1 до 20</summary>
         public int PROP_COUNT;
+    }
+
+    /// <summary>
+    /// Names an array field of the structure and its number of elements.
+    /// </summary>
+    public struct ArrayInfo
+    {
+        /// <summary>Имя массива</summary>
+        public string NAME;
+        /// <summary>Количество элементов массива</summary>
+        public int LENGTH;
     }
 
     public struct OmpLibrary

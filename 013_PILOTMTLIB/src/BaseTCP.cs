@@ -400,9 +400,9 @@ namespace PILOT_MT_LIB
             this.timeout = -1;
 
             mutex = new System.Threading.Semaphore(1, 1);
-            // Starts with one permit and allows a maximum of 2, so Release throws once 2 are
-            // outstanding; queuePush catches that.
-            items = new System.Threading.Semaphore(1, 2);
+            // One permit per queued item, at most 2, so a pop on an empty queue waits for a push;
+            // Release throws once 2 are outstanding, and queuePush catches that.
+            items = new System.Threading.Semaphore(0, 2);
         }
         public static int queueIncr(Queue queue, int i)
         {

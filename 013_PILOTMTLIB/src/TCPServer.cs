@@ -70,8 +70,7 @@ namespace PILOT_MT_LIB
             try
             {
                 Trace.WriteLine(String.Format("\nBind the TCP listening socket"));
-                // listenSocket must already be assigned; GetListenSocket returns a socket without
-                // storing it in this field.
+                // listenSocket must already be assigned from GetListenSocket.
                 listenSocket.Bind(ipEndPoint);
             }
             catch (System.Exception er)
@@ -144,9 +143,9 @@ namespace PILOT_MT_LIB
         /// </summary>
         public static int Send(Socket socket, byte[] rembuf, int length) => socket.Send(rembuf, 0, length, SocketFlags.None, out System.Net.Sockets.SocketError cret);
         /// <summary>
-        /// Performs one Receive of at most min(512, length) bytes into a buffer of length bytes,
-        /// but reports length as the count whenever anything arrives, e.g. 10 bytes received with
-        /// length 100 gives 100. Returns 0 on close.
+        /// Performs one Receive of at most min(512, length) bytes into a buffer of length bytes and
+        /// reports the bytes read, e.g. 10 bytes received with length 100 gives 10. Returns 0 on
+        /// close.
         /// </summary>
         public static int Receive(Socket socket, out byte[] buffer, int length)
         {
@@ -164,7 +163,6 @@ namespace PILOT_MT_LIB
                     inputStream.Write(message, bytesRead, Rret);
                     size -= Rret;
                     bytesRead += Rret;
-                    bytesRead = length;
                     break;
                 }
             }

@@ -114,15 +114,15 @@ namespace PILOT_MT_LIB
                 {
 
                     IntPtr buffer = IntPtr.Zero;
-                    // The buffer is freed right after its pointer is stored, so DATA_RECV points
-                    // to freed memory.
+                    // DATA_RECV keeps the data until the next receive replaces it.
                     buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
 
                     // If Receive threw, Rret is 0 and nothing is copied.
                     System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
 
+                    if (DATA_RECV != null)
+                        System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
                     DATA_RECV = (byte*)buffer.ToPointer();
-                    System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
                 }
 
                 Thread.Sleep(2000);

@@ -99,6 +99,9 @@ namespace PILOT_MT_LIB
                     // BUFFER must hold at least q.length bytes; the length is not checked.
                     BUFFER[i] = q.payload[i];
                 }
+                SIZE = q.length;
+                if (q.payload != null)
+                    System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)q.payload);
                 DONE = true;
 
 

@@ -81,8 +81,7 @@ namespace PILOT_MT_LIB
             else
             {
                 int Rret = 0;
-                // SIZE_RECV must be at least 0; a negative value throws here, outside the try. The
-                // returned count is SIZE_RECV rather than the bytes actually read.
+                // SIZE_RECV must be at least 0; a negative value throws here, outside the try.
                 byte[] message = new byte[SIZE_RECV];
                 try
                 {
@@ -100,9 +99,10 @@ namespace PILOT_MT_LIB
 
                             System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
 
+                            // DATA_RECV keeps the data until the next receive replaces it.
+                            if (DATA_RECV != null)
+                                System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
                             DATA_RECV = (byte*)buffer.ToPointer();
-                            // Freed immediately, so DATA_RECV is left pointing at released memory.
-                            System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
                         }
 
                     }

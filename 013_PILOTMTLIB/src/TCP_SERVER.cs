@@ -87,7 +87,8 @@ namespace PILOT_MT_LIB
     private void Handling(TCPServer server)
     {
       System.Threading.Semaphore wait2 = new System.Threading.Semaphore(1, 1);
-      System.Net.Sockets.Socket listenSocket = server.GetListenSocket();
+      server.listenSocket = server.GetListenSocket();
+      System.Net.Sockets.Socket listenSocket = server.listenSocket;
 
       if (server.StartSocket())
       {
@@ -194,13 +195,13 @@ namespace PILOT_MT_LIB
         {
           IntPtr bufferR = IntPtr.Zero;
           receive = TCPServer.Receive(clientSocket, out buffer, 128);
+          receivedByteCount = receive;
           bufferR = System.Runtime.InteropServices.Marshal.AllocHGlobal(receive);
           System.Runtime.InteropServices.Marshal.Copy(buffer, 0, bufferR, receive);
 
           QueueItem x = new QueueItem { length = receive, payload = (byte*)bufferR.ToPointer() };
+          // TCP_READ frees the payload once it has copied it.
           Queue.queuePush(priv.server.inQueue, x);
-
-          System.Runtime.InteropServices.Marshal.FreeHGlobal(bufferR);
         }
         catch (Exception)
         {
@@ -240,6 +241,7 @@ namespace PILOT_MT_LIB
         {
           System.Runtime.InteropServices.Marshal.Copy(pointer, buffer, 0, buffer.Length);
           TCPServer.Send(clientSocket, buffer, writeBufferQueue.length);
+          System.Runtime.InteropServices.Marshal.FreeHGlobal(pointer);
         }
         catch (Exception)
         {

@@ -10,7 +10,7 @@ namespace PILOT_MT_LIB
     public bool EN;
     [VAR_INPUT("DINT")]
     public int ID;
-    [VAR_OUTPUT("DINT")]
+    [VAR_INPUT("DINT")]
     public int SIZE;
     [VAR_IN_OUT("BYTE*")]
     public unsafe byte* BUFFER;
@@ -70,15 +70,14 @@ namespace PILOT_MT_LIB
         System.Threading.Thread.Sleep(10);
       }
 
-      fixed (byte* test = new byte[this.SIZE])
-      {
-        QueueItem write = new QueueItem{length = this.SIZE , payload = this.BUFFER};
+      // The server's send thread frees the copy once it is sent.
+      byte* copy = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(this.SIZE);
+      QueueItem write = new QueueItem{length = this.SIZE , payload = copy};
 
-        System.Buffer.MemoryCopy(this.BUFFER, test, this.SIZE, this.SIZE);
-        System.Console.Write("TCP_WRITE-write\n");
+      System.Buffer.MemoryCopy(this.BUFFER, copy, this.SIZE, this.SIZE);
+      System.Console.Write("TCP_WRITE-write\n");
 
-        Queue.queuePush(server.outQueue, write);
-      }
+      Queue.queuePush(server.outQueue, write);
       this.DONE = true;
     }
 
