@@ -12,7 +12,7 @@ public static class VisualHelper
     /// Starts at the parent, so element itself is never returned even when it is a T. Returns null
     /// when no ancestor matches.
     /// </summary>
-    public static T GetVisualParent<T>(DependencyObject element) where T : FrameworkElement
+    public static T GetVisualParent<T>(this DependencyObject element) where T : FrameworkElement
     {
         var parent = element;
 
@@ -46,7 +46,7 @@ public static class VisualHelper
     /// <summary>
     /// Returns the first T below element in depth-first pre-order, or null.
     /// </summary>
-    public static T FindVisualChild<T>(DependencyObject element) where T : FrameworkElement
+    public static T FindVisualChild<T>(this DependencyObject element) where T : FrameworkElement
     {
         for (var i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++) {
             var child = VisualTreeHelper.GetChild(element, i);

@@ -44,7 +44,7 @@ namespace belvaro.Behaviors
     {
       // OriginalSource is the innermost element hit, so walk up to its TreeViewItem. A click on
       // empty tree area gives null and is left alone.
-      var item = UIHelper.GetVisualParent<TreeViewItem>(
+      var item = VisualHelper.GetVisualParent<TreeViewItem>(
         e.OriginalSource as FrameworkElement);
       if (item != null)
       {
