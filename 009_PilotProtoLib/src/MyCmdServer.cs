@@ -189,8 +189,9 @@ namespace PilotProtoLib
         private bool ReadCmd<T>(byte[] header, out T cmdData, bool refuse = true)
         {
             cmdData = ReadStruct<T>(header, out var bytes);
-            var crc = (uint)CmdCrcHelper.GetCrc(bytes, (int)Marshal.OffsetOf(typeof(T), "Crc"));
-            if (crc == BitConverter.ToUInt32(bytes, (int)Marshal.OffsetOf(typeof(T), "Crc")))
+            var crcOffset = (int)Marshal.OffsetOf(typeof(T), "Crc");
+            var crc = (uint)CmdCrcHelper.GetCrc(bytes, crcOffset);
+            if (crc == BitConverter.ToUInt32(bytes, crcOffset))
                 return true;
             ProtoLog.Error("CRC error! Expected 0x{0:X}", crc);
             if (refuse)
