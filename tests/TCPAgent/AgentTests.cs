@@ -1,10 +1,12 @@
 using System;
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
+using Microsoft.CSharp;
 using PILOT_RT;
 using PilotProtoLib;
 using TCP_Agent;
@@ -102,6 +104,28 @@ namespace Pilot.Tests.TCPAgent
             WaitForCycles(Cycles + 3);
             Assert.Equal(0, Command(c => c.ControlCmd("RESET")));
             WaitForCycles(Cycles + 3);
+        }
+
+        [Fact]
+        public void AProgramWithATaskAndNoResourceRunsItsTask()
+        {
+            var program = Path.Combine(dir, "NoResource.dll");
+            var options = new CompilerParameters(new[] { "System.dll", typeof(Pilot.Iec61131.TASK).Assembly.Location }, program) { CompilerOptions = "/d:TRACE" };
+            var result = new CSharpCodeProvider().CompileAssemblyFromSource(options, @"
+[Pilot.Iec61131.TASK]
+public class TASK1
+{
+    public uint Flags; public string Name = ""TASK1""; public int Delay; public short Unit, Type = 2, EventId, Priority;
+    public int Interval = 100; int n;
+    public void RInit() { }
+    public void Init() { }
+    public void Exec() { System.Diagnostics.Trace.WriteLine(""TASK1 cycle "" + ++n); }
+}");
+            Assert.Empty(result.Errors);
+            server.Start();
+            Assert.Equal(0, Command(c => c.SendHex(program, 0)));
+            Assert.Equal(0, Command(c => c.ControlCmd("START")));
+            WaitForCycles(3);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using PilotProtoLib;
+using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Linq;
@@ -58,7 +59,7 @@ namespace TCP_Agent
                 {
                     tcp = listener.AcceptTcpClient();
                 }
-                catch (SocketException)
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
                 {
                     return; // stopped
                 }

@@ -254,7 +254,6 @@ namespace PILOT_RT
                 Trace.WriteLine("  OK!");
             }
 
-            // Clearing both dictionaries leaves TaskCycle's later resTypes lookups empty.
             resTypes.Clear();
             resInstances.Clear();
             return 0;
@@ -332,8 +331,6 @@ namespace PILOT_RT
                 //create runtime task
                 var thr = new Thread(() =>
                 {
-                    // The resource key array is snapshotted when the thread starts; TaskCycle
-                    // needs at least one resource or it throws at index 0.
                     TaskCycle(taskInfo, resTypes.Keys.ToArray());
                 })
                 {
@@ -428,7 +425,6 @@ namespace PILOT_RT
             var ctSrc = rtTask.CtSrc;
             var taskInstance = rtTask.Instance;
 
-            var atInfo = resTypes[0].GetFields().Where(x => x.GetCustomAttribute<AT>() != null).ToDictionary(x => x, x => x.GetCustomAttribute<AT>());
 
             
             var type = taskInstance.GetType();
