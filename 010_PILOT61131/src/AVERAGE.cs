@@ -29,14 +29,13 @@ namespace PILOT_61131
         }
         public void __Process()
         {
-            // Take away the sample leaving the window before the FIFO shifts, then add the one
-            // that enters.
-            _SUM = _SUM - _FIFO.XOUT;
             _FIFO.RUN = RUN;
             _FIFO.XIN = XIN;
             _FIFO.N = N;
             _FIFO.__Process();
-            _SUM = _SUM + _FIFO.XOUT;
+            // Once the FIFO has shifted, its output is the sample leaving the window: take it away
+            // and add XIN, the one that enters.
+            _SUM = _SUM - _FIFO.XOUT + XIN;
             if (RUN == true)
             {
                 XOUT = _SUM / N;

@@ -27,8 +27,8 @@ namespace PILOT_61131
             _IXIN = N;
             _IXOUT = 0;
             _I = 0;
-            // Fill the first N slots with XIN so the first N outputs equal the current input.
-            while (_I < N)
+            // Fill slots 0 to N with XIN so the first N outputs equal the current input.
+            while (_I <= N)
             {
                 unsafe
                 {
@@ -61,7 +61,7 @@ namespace PILOT_61131
             _IXIN = N;
             _IXOUT = 0;
             _I = 0;
-            while (_I < N)
+            while (_I <= N)
             {
                 unsafe
                 {

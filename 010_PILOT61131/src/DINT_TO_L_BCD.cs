@@ -8,9 +8,8 @@ namespace PILOT_61131
   {
     public static ulong __Process([Pilot.Iec61131.NameVisible(false)][Pilot.Iec61131.VAR_INPUT("DINT")] int IN)
     {
-      // The value returned for negative input is 0xFFFFFFFF, which means only the low 32 bits are
-      // set.
-      ulong res = unchecked((((ulong)(4294967295))));
+      // The value returned for negative input has all 64 bits set.
+      ulong res = unchecked((((ulong)(-1))));
       // There is no upper bound here because Int32.MaxValue, at ten digits, fits in 64 bits of
       // BCD.
       if (IN >= unchecked((((int)(0))))) {
@@ -26,11 +25,11 @@ namespace PILOT_61131
       return res;
     }
     /// <summary>
-    /// Negative input leaves OUT at 0xFFFFFFFF and returns false.
+    /// Negative input leaves OUT with all 64 bits set and returns false.
     /// </summary>
     public static bool __Process_ENO(out ulong OUT, [Pilot.Iec61131.NameVisible(false)][Pilot.Iec61131.VAR_INPUT("DINT")] int IN)
     {
-      OUT = unchecked((((ulong)(4294967295))));
+      OUT = unchecked((((ulong)(-1))));
       bool retval = (bool)(true);
       if (IN >= unchecked((((int)(0))))) {
         OUT = 0;

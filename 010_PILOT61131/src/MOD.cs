@@ -79,8 +79,7 @@ namespace PILOT_61131
         }
 
         /// <summary>
-        /// For IN1 = int.MinValue and IN2 = -1, C# % can throw OverflowException even though the
-        /// mathematical remainder is 0.
+        /// For IN1 = int.MinValue and IN2 = -1 the division overflows DINT: MOD is 0 and ENO is false.
         /// </summary>
         public static bool __Process_ENO(out int MOD, [VAR_INPUT("DINT", true), NameVisible(false)] int IN1, [VAR_INPUT("DINT", true), NameVisible(false)] int IN2)
         {
@@ -88,6 +87,11 @@ namespace PILOT_61131
             {
                 MOD = IN1;
                 return false;
+            }
+            if (IN2 == -1)
+            {
+                MOD = 0;
+                return IN1 != int.MinValue;
             }
 
             int result = (int) ((IN1 % IN2));
@@ -104,6 +108,11 @@ namespace PILOT_61131
             {
                 MOD = IN1;
                 return false;
+            }
+            if (IN2 == -1)
+            {
+                MOD = 0;
+                return IN1 != long.MinValue;
             }
 
             long result = (IN1 % IN2);

@@ -63,10 +63,9 @@ namespace PILOT_61131
                 {
                     GetElapsedTime();
                 }
-                else
+                else if (IN == false)
                 {
-                    // ET is 0 whenever no pulse is running, including after a pulse that has
-                    // finished.
+                    // After a pulse, ET holds at PT while IN stays TRUE and is 0 once IN is FALSE.
                     ET = 0;
                 }
             }

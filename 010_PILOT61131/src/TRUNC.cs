@@ -12,8 +12,8 @@ namespace PILOT_61131
     {
 
         /// <summary>
-        /// The integer and real __Process overloads return their input unchanged; the actual
-        /// truncation happens only in the __Process_ENO overloads.
+        /// The integer __Process overloads return their input unchanged; the real ones drop the
+        /// fraction toward zero.
         /// </summary>
         public static byte __Process([Pilot.Iec61131.VAR_INPUT("USINT", true)][Pilot.Iec61131.NameVisible(false)] byte IN)
         {
@@ -22,7 +22,7 @@ namespace PILOT_61131
 
         public static double __Process([Pilot.Iec61131.VAR_INPUT("LREAL", true)][Pilot.Iec61131.NameVisible(false)] double IN)
         {
-            return IN;
+            return System.Math.Truncate(IN);
         }
 
         public static short __Process([Pilot.Iec61131.VAR_INPUT("INT", true)][Pilot.Iec61131.NameVisible(false)] short IN)
@@ -47,7 +47,7 @@ namespace PILOT_61131
 
         public static float __Process([Pilot.Iec61131.VAR_INPUT("REAL", true)][Pilot.Iec61131.NameVisible(false)] float IN)
         {
-            return IN;
+            return (float)System.Math.Truncate(IN);
         }
 
         public static ushort __Process([Pilot.Iec61131.VAR_INPUT("UINT", true)][Pilot.Iec61131.NameVisible(false)] ushort IN)

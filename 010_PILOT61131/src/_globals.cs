@@ -424,6 +424,7 @@ namespace PILOT_61131
         public static double __Process([NameVisible(false)] [VAR_INPUT("LREAL", true)] double IN1, [NameVisible(false)] [VAR_INPUT("LREAL", true)] double IN2) => IN1 / IN2;
         public static short __Process([NameVisible(false)] [VAR_INPUT("INT", true)] short IN1, [VAR_INPUT("INT", true)] [NameVisible(false)] short IN2) => (short)(IN1 / IN2);
         public static int __Process([NameVisible(false)] [VAR_INPUT("DINT", true)] int IN1, [NameVisible(false)] [VAR_INPUT("DINT", true)] int IN2) => IN1 / IN2;
+        public static long __Process([NameVisible(false)] [VAR_INPUT("LINT", true)] long IN1, [NameVisible(false)] [VAR_INPUT("LINT", true)] long IN2) => IN1 / IN2;
         public static sbyte __Process([NameVisible(false)] [VAR_INPUT("SINT", true)] sbyte IN1, [VAR_INPUT("SINT", true)] [NameVisible(false)] sbyte IN2) => (sbyte)(IN1 / IN2);
         public static float __Process([NameVisible(false)] [VAR_INPUT("REAL", true)] float IN1, [NameVisible(false)] [VAR_INPUT("REAL", true)] float IN2) => IN1 / IN2;
         public static ushort __Process([NameVisible(false)] [VAR_INPUT("UINT", true)] ushort IN1, [NameVisible(false)] [VAR_INPUT("UINT", true)] ushort IN2) => (ushort)(IN1 / IN2);
@@ -511,7 +512,8 @@ namespace PILOT_61131
                         int tempVar = 0;
             bool tempVar_ = false;
         
-            if (IN2 == 0)
+            // int.MinValue / -1 overflows DINT: like a zero divisor, it passes IN1 with ENO false.
+            if (IN2 == 0 || (IN2 == -1 && IN1 == int.MinValue))
             {
                 tempVar = IN1;
                 tempVar_ = false;
@@ -524,6 +526,13 @@ namespace PILOT_61131
             DIV = tempVar;
             return tempVar_;
         
+        }
+        public static bool __Process_ENO(out long DIV, [NameVisible(false)] [VAR_INPUT("LINT", true)] long IN1,
+           [NameVisible(false)] [VAR_INPUT("LINT", true)] long IN2)
+        {
+            bool tempVar_ = IN2 != 0 && !(IN2 == -1 && IN1 == long.MinValue);
+            DIV = tempVar_ ? IN1 / IN2 : IN1;
+            return tempVar_;
         }
         public static bool __Process_ENO(out sbyte DIV, [NameVisible(false)] [VAR_INPUT("SINT", true)] sbyte IN1,
            [NameVisible(false)] [VAR_INPUT("SINT", true)] sbyte IN2)
@@ -617,11 +626,15 @@ namespace PILOT_61131
         }
     }
 
+    #pragma warning disable CS0618 // the REAL forms hand on to DIV_T_R, which DIV_TIME replaces
     [FUNCTION("TIME", IsInline = true)]
     public static class DIV_TIME
     {
         public static uint __Process([NameVisible(false)] [VAR_INPUT("TIME")] uint IN1, [NameVisible(false)] [VAR_INPUT("ANY_NUM", true)] ref Any IN2) => 0;
+        public static uint __Process([NameVisible(false)] [VAR_INPUT("TIME")] uint IN1, [NameVisible(false)] [VAR_INPUT("REAL", true)] float IN2) => DIV_T_R.__Process(IN1, IN2);
+        public static bool __Process_ENO(out uint DIV, [NameVisible(false)] [VAR_INPUT("TIME")] uint IN1, [NameVisible(false)] [VAR_INPUT("REAL", true)] float IN2) => DIV_T_R.__Process_ENO(out DIV, IN1, IN2);
     }
+    #pragma warning restore CS0618
 
     [Obsolete("Please use DIV_TIME instead.")]
     [FUNCTION("TIME", IsInline = true)]

@@ -26,6 +26,10 @@ namespace Pilot.Tests.PILOT61131
             Assert.Equal(2000, TIME_TO_DINT.__Process(2000u));
             Assert.Equal(1500u, ADD_TIME.__Process(1000u, 500u));
             Assert.Equal(600u, SUB_TIME.__Process(1000u, 400u));
+            Assert.Equal(3000u, MUL_TIME.__Process(1000u, 3));
+            Assert.Equal(500u, MUL_TIME.__Process(1000u, 0.5));
+            Assert.True(DIV_TIME.__Process_ENO(out uint quotient, 1000u, 4f));
+            Assert.Equal(250u, quotient);
         }
 
         [Fact]
@@ -41,6 +45,28 @@ namespace Pilot.Tests.PILOT61131
             Assert.True(REAL_TO_LREAL.__Process_ENO(out double lreal, 1.5f));
             Assert.Equal(1.5, lreal);
             Assert.Equal(98765432109L, L_BCD_TO_LINT.__Process(0x98765432109UL));
+        }
+
+        [Fact]
+        public void DivAndModReportOverflowWithEnoAndDivideLintAsIntegers()
+        {
+            Assert.Equal(3L, DIV.__Process(10L, 3L));
+            Assert.False(DIV.__Process_ENO(out int quotient, int.MinValue, -1));
+            Assert.True(DIV.__Process_ENO(out quotient, -7, 2));
+            Assert.Equal(-3, quotient);
+            Assert.False(MOD.__Process_ENO(out int remainder, int.MinValue, -1));
+            Assert.Equal(0, remainder);
+            Assert.True(MOD.__Process_ENO(out remainder, -7, 3));
+            Assert.Equal(-1, remainder);
+        }
+
+        [Fact]
+        public void TruncDropsTheFractionAndNegativeBcdSetsAllBits()
+        {
+            Assert.Equal(2f, TRUNC.__Process(2.7f));
+            Assert.Equal(-2.0, TRUNC.__Process(-2.7));
+            Assert.Equal(ulong.MaxValue, DINT_TO_L_BCD.__Process(-5));
+            Assert.Equal(0x1234UL, DINT_TO_L_BCD.__Process(1234));
         }
 
         [Fact]
@@ -69,6 +95,50 @@ namespace Pilot.Tests.PILOT61131
             ton.__Process();
             Assert.True(ton.Q);
             Assert.Equal(50u, ton.ET);
+        }
+
+        [Fact]
+        public void TpHoldsEtAtPtUntilInFalls()
+        {
+            var tp = new TP { IN = true, PT = 50 };
+            tp.__Process();
+            Assert.True(tp.Q);
+            Thread.Sleep(100);
+            tp.__Process();
+            tp.__Process();
+            Assert.False(tp.Q);
+            Assert.Equal(50u, tp.ET);
+            tp.IN = false;
+            tp.__Process();
+            Assert.Equal(0u, tp.ET);
+        }
+
+        [Fact]
+        public void DelayGivesTheInputOfNCallsBeforeAndAverageFollowsAStep()
+        {
+            var delay = new DELAY { N = 3, XIN = 9 };
+            delay.__Init();
+            delay.RUN = true;
+            var outputs = new float[6];
+            for (int i = 0; i < 6; i++)
+            {
+                delay.XIN = i + 1;
+                delay.__Process();
+                outputs[i] = delay.XOUT;
+            }
+            Assert.Equal(new float[] { 9, 9, 9, 1, 2, 3 }, outputs);
+
+            var average = new AVERAGE();
+            average.__Init();
+            average.N = 4;
+            average.__Process();
+            average.RUN = true;
+            average.XIN = 10;
+            average.__Process();
+            Assert.Equal(2.5f, average.XOUT);
+            for (int i = 0; i < 6; i++)
+                average.__Process();
+            Assert.Equal(10f, average.XOUT);
         }
     }
 }
