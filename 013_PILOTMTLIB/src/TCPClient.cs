@@ -21,8 +21,8 @@ namespace PILOT_MT_LIB
 
 
         /// <summary>
-        /// Retries forever with no delay until the connect succeeds, blocking the calling thread; a
-        /// host that does not parse as an IP address loops forever as well. priv is unused.
+        /// Retries every 100 ms until the connect succeeds, blocking the calling thread; a host
+        /// that does not parse as an IP address loops forever as well. priv is unused.
         /// </summary>
         public System.Net.Sockets.Socket Connect(TCP_CLIENT_Private priv)
         {
@@ -42,6 +42,8 @@ namespace PILOT_MT_LIB
                 catch (System.Exception ex)
                 {
                     Trace.WriteLine(ex.Message);
+                    Socket?.Close();
+                    System.Threading.Thread.Sleep(100);
                     continue;
                 }
 

@@ -4,8 +4,8 @@ using System.Threading;
 namespace PILOT_MT_LIB
 {
     /// <summary>
-    /// Function block that connects once on its first scan and then runs separate send and receive
-    /// threads every 2 s; EN is not read.
+    /// Function block that connects once on its first scan with EN and then runs separate send and
+    /// receive threads every 2 s.
     /// </summary>
     [Pilot.Iec61131.FUNCTION_BLOCK]
     public class TCP_CLIENT
@@ -57,6 +57,10 @@ namespace PILOT_MT_LIB
 
         public void __Process()
         {
+            if (!EN)
+            {
+                return;
+            }
             if (_private.initialized == 0)
             {
                 // Runs once per instance; Connect blocks this scan until the host answers.
@@ -96,9 +100,9 @@ namespace PILOT_MT_LIB
 
             var cret = System.Net.Sockets.SocketError.Success;
             var sock = obj as System.Net.Sockets.Socket;
+            int Rret = 0;
             do
             {
-                int Rret = 0;
                 // SIZE_RECV must be at least 0; a negative value throws here, outside the try.
                 byte[] message = new byte[SIZE_RECV];
                 try
@@ -127,7 +131,7 @@ namespace PILOT_MT_LIB
 
                 Thread.Sleep(2000);
             }
-            while (sock.Available > 0);
+            while (Rret > 0);
 
             if (sock.Connected)
             {

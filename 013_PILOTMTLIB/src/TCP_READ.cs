@@ -65,8 +65,7 @@ namespace PILOT_MT_LIB
 
                 if (server == null)
                 {
-                    // Set before the lookup, so when the lookup succeeds ERROR stays 1 until some
-                    // later scan overwrites it.
+                    // Set before the lookup; a call that succeeds clears it.
                     ERROR = 1;
                     var inst2 = HandleTable.handletypeMT;
                     server = HandleTable.Help_find_id(ID);
@@ -103,6 +102,7 @@ namespace PILOT_MT_LIB
                 if (q.payload != null)
                     System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)q.payload);
                 DONE = true;
+                ERROR = 0;
 
 
             }

@@ -107,7 +107,8 @@ namespace PILOT_MT_LIB
               this._private.server.Socket = clientSocket;
 
               Trace.WriteLine(string.Format("[{0}] Accept a new client\n", clientSocket.Handle.ToInt32()));
-              this._private.wait = new System.Threading.Semaphore(0, 2);
+              // One permit per request not yet answered.
+              this._private.wait = new System.Threading.Semaphore(0, int.MaxValue);
 
               if (this._private.KeyECHO)
               {
@@ -195,6 +196,12 @@ namespace PILOT_MT_LIB
         {
           IntPtr bufferR = IntPtr.Zero;
           receive = TCPServer.Receive(clientSocket, out buffer, 128);
+          if (receive == 0)
+            break;
+          while (priv.server.inQueue.count == priv.server.inQueue.length - 1)
+          { // overflow protection: the request waits until TCP_READ takes one
+            System.Threading.Thread.Sleep(10);
+          }
           receivedByteCount = receive;
           bufferR = System.Runtime.InteropServices.Marshal.AllocHGlobal(receive);
           System.Runtime.InteropServices.Marshal.Copy(buffer, 0, bufferR, receive);
@@ -215,8 +222,8 @@ namespace PILOT_MT_LIB
       if (clientSocket.Connected)//Check is work?
       {
         TCPServer.Close(clientSocket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);
-        this._private.wait.Close();
-        this._private.wait.Dispose();
+        // Wakes the send side, which ends once it finds the connection closed.
+        this._private.wait.Release();
         wait2.Release();
       }
     }
@@ -228,10 +235,13 @@ namespace PILOT_MT_LIB
       byte[] clientBuffer = new byte[128];
       System.Net.Sockets.SocketError error = System.Net.Sockets.SocketError.Success;
       System.Diagnostics.Trace.WriteLine(string.Format("[{0}] New connection thread S created for send!\n", Handle));
+      var wait = this._private.wait;
 
       do
       {
-        this._private.wait.WaitOne();
+        wait.WaitOne();
+        if (!clientSocket.Connected)
+          break;
 
         QueueItem writeBufferQueue = Queue.queuePop(priv.server.outQueue);
         System.IntPtr pointer = (System.IntPtr)writeBufferQueue.payload;
@@ -254,7 +264,7 @@ namespace PILOT_MT_LIB
           this._private.wait.Dispose();
         }
       }
-      while (clientSocket.Available > 0);
+      while (clientSocket.Connected);
       if (clientSocket.Connected)//Check is work?
       {
         TCPServer.Close(clientSocket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);

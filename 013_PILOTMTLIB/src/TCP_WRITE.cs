@@ -79,6 +79,7 @@ namespace PILOT_MT_LIB
 
       Queue.queuePush(server.outQueue, write);
       this.DONE = true;
+      this.ERROR = 0;
     }
 
     private class TCP_WRITE_Private

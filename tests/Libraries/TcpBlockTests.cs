@@ -34,46 +34,110 @@ namespace Pilot.Tests.Libraries
             Assert.True(done());
         }
 
-        [Fact]
-        public unsafe void ServerHandsReceivedBytesToTcpReadAndSendsWhatTcpWriteGives()
+        static TCP_SERVER StartServer(out int port)
         {
-            var port = FreePort();
+            port = FreePort();
             var server = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(port + "\0") };
             server.__Init();
             StepUntil(() => server.DONE && server.ID != 0, server.__Process);
+            return server;
+        }
 
+        /// <summary>
+        /// One cycle of a control program that answers each request: TCP_READ, then TCP_WRITE of
+        /// the answer. Returns the request read, or null when none was waiting.
+        /// </summary>
+        static unsafe string Answer(TCP_READ read, TCP_WRITE write, Func<string, string> answer)
+        {
+            var received = new byte[128];
+            fixed (byte* buffer = received)
+            {
+                read.BUFFER = buffer;
+                read.__Process();
+            }
+            if (!read.DONE)
+                return null;
+            Assert.Equal(0, read.ERROR);
+            var request = Encoding.ASCII.GetString(received, 0, read.SIZE);
+            var reply = Encoding.ASCII.GetBytes(answer(request));
+            write.SIZE = reply.Length;
+            fixed (byte* buffer = reply)
+            {
+                write.BUFFER = buffer;
+                write.__Process();
+            }
+            reply[0] = (byte)'X'; // the block sends its own copy
+            Assert.True(write.DONE);
+            Assert.Equal(0, write.ERROR);
+            return request;
+        }
+
+        static string ReadExactly(TcpClient peer, int count)
+        {
+            var answer = new byte[count];
+            int n = 0, got;
+            while (n < count && (got = peer.GetStream().Read(answer, n, count - n)) > 0)
+                n += got;
+            return Encoding.ASCII.GetString(answer, 0, n);
+        }
+
+        [Fact]
+        public void ServerAnswersEachRequestOfAConnectionThroughTcpReadAndTcpWrite()
+        {
+            var server = StartServer(out var port);
+            var read = new TCP_READ { EN = true, ID = server.ID };
+            var write = new TCP_WRITE { EN = true, ID = server.ID };
+            write.__Init();
             using (var peer = new TcpClient("127.0.0.1", port))
             {
                 peer.ReceiveTimeout = 10000;
-                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
-
-                var received = new byte[16];
-                var read = new TCP_READ { EN = true, ID = server.ID };
-                fixed (byte* buffer = received)
+                read.__Process();
+                Assert.False(read.DONE);
+                Assert.Equal(3, read.ERROR);
+                foreach (var request in new[] { "ping", "again" })
                 {
-                    read.BUFFER = buffer;
-                    StepUntil(() => read.DONE, read.__Process);
+                    peer.GetStream().Write(Encoding.ASCII.GetBytes(request), 0, request.Length);
+                    string got = null;
+                    StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
+                    Assert.Equal(request, got);
+                    Assert.Equal(request.ToUpper(), ReadExactly(peer, request.Length));
                 }
-                Assert.Equal(4, read.SIZE);
-                Assert.Equal("ping", Encoding.ASCII.GetString(received, 0, read.SIZE));
-
-                var write = new TCP_WRITE { EN = true, ID = server.ID, SIZE = 4 };
-                write.__Init();
-                var reply = Encoding.ASCII.GetBytes("pong");
-                fixed (byte* buffer = reply)
-                {
-                    write.BUFFER = buffer;
-                    write.__Process();
-                }
-                reply[0] = (byte)'X'; // the block sends its own copy
-                Assert.True(write.DONE);
-
-                var answer = new byte[4];
-                var n = 0;
-                while (n < 4 && (read.SIZE = peer.GetStream().Read(answer, n, 4 - n)) > 0)
-                    n += read.SIZE;
-                Assert.Equal("pong", Encoding.ASCII.GetString(answer));
             }
+        }
+
+        [Fact]
+        public void RequestsThatQueueUpWaitTheirTurn()
+        {
+            var server = StartServer(out var port);
+            var read = new TCP_READ { EN = true, ID = server.ID };
+            var write = new TCP_WRITE { EN = true, ID = server.ID };
+            write.__Init();
+            using (var peer = new TcpClient("127.0.0.1", port))
+            {
+                peer.ReceiveTimeout = 10000;
+                foreach (var request in new[] { "a", "b", "c", "d", "e" })
+                {
+                    peer.GetStream().Write(Encoding.ASCII.GetBytes(request), 0, 1);
+                    Thread.Sleep(50);
+                }
+                var requests = "";
+                StepUntil(() => requests.Length == 5, () => requests += Answer(read, write, r => r));
+                Assert.Equal("abcde", ReadExactly(peer, 5));
+            }
+        }
+
+        [Fact]
+        public void ClientWithEnFalseStaysIdle()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new TCP_CLIENT { EN = false, HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(((IPEndPoint)listener.LocalEndpoint).Port + "\0") };
+            client.__Init();
+            client.__Process();
+            Thread.Sleep(100);
+            Assert.False(client.DONE);
+            Assert.False(listener.Pending());
+            listener.Stop();
         }
 
         [Fact]
