@@ -170,6 +170,7 @@ namespace Pilot.Controls.Markdown
 						// document's relative images and links resolve from it.
 						_engine.AssetPathRoot = CurrentDirectory = Path.GetDirectoryName(path);
 						Document = await _engine.TransformAsync(Text);
+						Watch(path);
 					}
 				}
 			}
@@ -192,6 +193,7 @@ namespace Pilot.Controls.Markdown
 						Text = reader.ReadToEnd();
 						_engine.AssetPathRoot = CurrentDirectory = Path.GetDirectoryName(path);
 						Document = _engine.Transform(Text);
+						Watch(path);
 					}
 				}
 			}
@@ -199,6 +201,16 @@ namespace Pilot.Controls.Markdown
 			{
 				Clean();
 			}
+		}
+
+		/// <summary>
+		/// Watches the loaded file, so an edit reloads the box.
+		/// </summary>
+		private void Watch(string path)
+		{
+			_watcher.Path = Path.GetDirectoryName(path);
+			_watcher.Filter = Path.GetFileName(path);
+			_watcher.EnableRaisingEvents = true;
 		}
 
 		private async Task LoadResourceFromAsync(Uri uri)

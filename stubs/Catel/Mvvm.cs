@@ -54,6 +54,16 @@ namespace Catel.MVVM
         protected virtual void Close(bool? result)
         {
         }
+
+        /// <summary>
+        /// The entry points of its host: the view runs initialize when it is loaded and close when
+        /// it is unloaded, a settings dialog runs save.
+        /// </summary>
+        public void InitializeViewModel() => Initialize();
+
+        public bool SaveViewModel() => Save(false);
+
+        public void CloseViewModel(bool? result) => Close(result);
     }
 
     public class Command : ICommand

@@ -67,10 +67,16 @@ namespace Pilot.Shell.Infrastructure.Mvvm
     }
 
     /// <summary>
-    /// Base of the views the shell docks as tool windows.
+    /// Base of the views the shell docks as tool windows: it initializes its view model when it is
+    /// loaded and closes it when it is unloaded.
     /// </summary>
     public class ToolView : UserControl
     {
+        public ToolView()
+        {
+            Loaded += (s, e) => (DataContext as Catel.MVVM.ViewModelBase)?.InitializeViewModel();
+            Unloaded += (s, e) => (DataContext as Catel.MVVM.ViewModelBase)?.CloseViewModel(null);
+        }
     }
 }
 

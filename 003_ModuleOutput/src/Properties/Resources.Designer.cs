@@ -210,7 +210,7 @@ namespace Module.Output.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Продолжительность:.
+        ///   Looks up a localized string similar to Продолжительность: {0}.
         /// </summary>
         public static string DurationInfo_ {
             get {
@@ -219,7 +219,16 @@ namespace Module.Output.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Всего записей.
+        ///   Looks up a localized string similar to Всего записей:.
+        /// </summary>
+        public static string EntriesCount_ {
+            get {
+                return ResourceManager.GetString("EntriesCount_", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Всего записей: {0} (ошибок: {1}, предупреждений: {2}, сообщений: {3}).
         /// </summary>
         public static string EntriesStatistic {
             get {
@@ -354,7 +363,7 @@ namespace Module.Output.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Окончание:.
+        ///   Looks up a localized string similar to Окончание: {0}.
         /// </summary>
         public static string SessionEnd_ {
             get {
@@ -372,7 +381,7 @@ namespace Module.Output.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Начало:.
+        ///   Looks up a localized string similar to Начало: {0}.
         /// </summary>
         public static string SessionStart_ {
             get {

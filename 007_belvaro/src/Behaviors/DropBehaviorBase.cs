@@ -56,8 +56,14 @@ namespace belvaro.Behaviors
 
         private void OnDragOver(object sender, DragEventArgs e)
         {
-            if (_dropAdorner == null)
+            // The adorner follows the pointer: once it leaves the adorned element, a new adorner is
+            // made for what is under it now.
+            if (_dropAdorner == null
+                || !new Rect(_dropAdorner.AdornedElement.RenderSize).Contains(e.GetPosition(_dropAdorner.AdornedElement)))
+            {
+                RemoveDropAdorner();
                 _dropAdorner = OnInitializeDropAdorner(e);
+            }
             OnUpdateDropAdorner(e);
         }
 
