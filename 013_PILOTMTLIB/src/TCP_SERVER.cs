@@ -265,13 +265,6 @@ namespace PILOT_MT_LIB
         }
       }
       while (clientSocket.Connected);
-      if (clientSocket.Connected)//Check is work?
-      {
-        TCPServer.Close(clientSocket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);
-        this._private.wait.Close();
-        this._private.wait.Dispose();
-        wait2.Release();
-      }
     }
   }
 }

@@ -34,13 +34,19 @@ namespace Pilot.Tests.Libraries
             Assert.True(done());
         }
 
-        static TCP_SERVER StartServer(out int port)
+        /// <summary>
+        /// Starts a TCP_SERVER and gives the TCP_READ and TCP_WRITE a control program pairs with it.
+        /// </summary>
+        static int StartServer(out TCP_READ read, out TCP_WRITE write)
         {
-            port = FreePort();
+            var port = FreePort();
             var server = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(port + "\0") };
             server.__Init();
             StepUntil(() => server.DONE && server.ID != 0, server.__Process);
-            return server;
+            read = new TCP_READ { EN = true, ID = server.ID };
+            write = new TCP_WRITE { EN = true, ID = server.ID };
+            write.__Init();
+            return port;
         }
 
         /// <summary>
@@ -84,10 +90,7 @@ namespace Pilot.Tests.Libraries
         [Fact]
         public void ServerAnswersEachRequestOfAConnectionThroughTcpReadAndTcpWrite()
         {
-            var server = StartServer(out var port);
-            var read = new TCP_READ { EN = true, ID = server.ID };
-            var write = new TCP_WRITE { EN = true, ID = server.ID };
-            write.__Init();
+            var port = StartServer(out var read, out var write);
             using (var peer = new TcpClient("127.0.0.1", port))
             {
                 peer.ReceiveTimeout = 10000;
@@ -108,10 +111,7 @@ namespace Pilot.Tests.Libraries
         [Fact]
         public void RequestsThatQueueUpWaitTheirTurn()
         {
-            var server = StartServer(out var port);
-            var read = new TCP_READ { EN = true, ID = server.ID };
-            var write = new TCP_WRITE { EN = true, ID = server.ID };
-            write.__Init();
+            var port = StartServer(out var read, out var write);
             using (var peer = new TcpClient("127.0.0.1", port))
             {
                 peer.ReceiveTimeout = 10000;
