@@ -63,7 +63,8 @@ namespace PilotProtoLib
                     if (ReadCmd(header, out MyWriteFlashCmd hex))
                     {
                         Reply(uid, cmd, Accept);
-                        Reply(uid, cmd, Accept); // nothing to erase
+                        DAEMON_Shutdown(); // erase: the loaded program goes before its file is written
+                        Reply(uid, cmd, Accept);
                         ProtoLog.Write("  {0} bytes written", ClientWriteHexImpl(hex));
                         Reply(uid, cmd, (uint)MyCmdAck.SUCCESS);
                     }

@@ -105,6 +105,7 @@ namespace PILOT_MT_LIB
             {
                 // SIZE_RECV must be at least 0; a negative value throws here, outside the try.
                 byte[] message = new byte[SIZE_RECV];
+                Rret = 0;
                 try
                 {
                     Rret = TCPServer.Receive(sock, out message, SIZE_RECV);
@@ -116,17 +117,18 @@ namespace PILOT_MT_LIB
                 }
                 finally
                 {
+                    // DATA_RECV keeps the data until the next receive replaces it; if Receive threw
+                    // or the peer closed, Rret is 0 and DATA_RECV stays.
+                    if (Rret > 0)
+                    {
+                        IntPtr buffer = IntPtr.Zero;
+                        buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
+                        System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
 
-                    IntPtr buffer = IntPtr.Zero;
-                    // DATA_RECV keeps the data until the next receive replaces it.
-                    buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
-
-                    // If Receive threw, Rret is 0 and nothing is copied.
-                    System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
-
-                    if (DATA_RECV != null)
-                        System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
-                    DATA_RECV = (byte*)buffer.ToPointer();
+                        if (DATA_RECV != null)
+                            System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
+                        DATA_RECV = (byte*)buffer.ToPointer();
+                    }
                 }
 
                 Thread.Sleep(2000);

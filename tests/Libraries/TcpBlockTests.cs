@@ -141,6 +141,28 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public unsafe void ClientKeepsTheLastReplyAfterThePeerCloses()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new TCP_CLIENT { EN = true, HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(((IPEndPoint)listener.LocalEndpoint).Port + "\0"), SIZE_RECV = 16, SIZE_SEND = 4 };
+            client.DATA_SEND = (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("ping");
+            client.__Init();
+            client.__Process();
+            Assert.True(client.DONE);
+            using (var peer = listener.AcceptTcpClient())
+            {
+                listener.Stop();
+                peer.ReceiveTimeout = 10000;
+                Assert.Equal("ping", ReadExactly(peer, 4));
+                peer.GetStream().Write(Encoding.ASCII.GetBytes("MOTOR-ON"), 0, 8);
+                StepUntil(() => client.DATA_RECV != null, () => { });
+            }
+            Thread.Sleep(2500); // the block's next receive, 2 s later, finds the peer closed
+            Assert.Equal("MOTOR-ON", new string((sbyte*)client.DATA_RECV, 0, 8));
+        }
+
+        [Fact]
         public unsafe void ConnectSendAndReceiveExchangeBytesWithAPeer()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

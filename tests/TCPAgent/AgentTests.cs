@@ -53,22 +53,24 @@ namespace Pilot.Tests.TCPAgent
             public override void Write(string message) => WriteLine(message);
             public override void WriteLine(string message)
             {
-                if (message.StartsWith("TASK1 cycle"))
+                if (message.Contains(" cycle "))
                     lock (lines) lines.Add(message);
             }
         }
 
-        int Cycles
+        int Cycles => TaskCycles("TASK1");
+
+        int TaskCycles(string task)
         {
-            get { lock (cycles) return cycles.Count; }
+            lock (cycles) return cycles.Count(line => line.StartsWith(task + " cycle"));
         }
 
-        void WaitForCycles(int count)
+        void WaitForCycles(int count, string task = "TASK1")
         {
             var sw = Stopwatch.StartNew();
-            while (Cycles < count && sw.ElapsedMilliseconds < 10000)
+            while (TaskCycles(task) < count && sw.ElapsedMilliseconds < 10000)
                 Thread.Sleep(50);
-            Assert.True(Cycles >= count, "task cycles: " + Cycles);
+            Assert.True(TaskCycles(task) >= count, task + " cycles: " + TaskCycles(task));
         }
 
         static int Command(Func<MyCmdSequences, int> call)
@@ -106,26 +108,45 @@ namespace Pilot.Tests.TCPAgent
             WaitForCycles(Cycles + 3);
         }
 
-        [Fact]
-        public void AProgramWithATaskAndNoResourceRunsItsTask()
+        /// <summary>
+        /// Compiles a program with one task and no resource; its task traces "task cycle n".
+        /// </summary>
+        string CompileProgram(string task)
         {
-            var program = Path.Combine(dir, "NoResource.dll");
+            var program = Path.Combine(dir, task + ".dll");
             var options = new CompilerParameters(new[] { "System.dll", typeof(Pilot.Iec61131.TASK).Assembly.Location }, program) { CompilerOptions = "/d:TRACE" };
             var result = new CSharpCodeProvider().CompileAssemblyFromSource(options, @"
 [Pilot.Iec61131.TASK]
-public class TASK1
+public class NAME
 {
-    public uint Flags; public string Name = ""TASK1""; public int Delay; public short Unit, Type = 2, EventId, Priority;
+    public uint Flags; public string Name = ""NAME""; public int Delay; public short Unit, Type = 2, EventId, Priority;
     public int Interval = 100; int n;
     public void RInit() { }
     public void Init() { }
-    public void Exec() { System.Diagnostics.Trace.WriteLine(""TASK1 cycle "" + ++n); }
-}");
+    public void Exec() { System.Diagnostics.Trace.WriteLine(""NAME cycle "" + ++n); }
+}".Replace("NAME", task));
             Assert.Empty(result.Errors);
+            return program;
+        }
+
+        [Fact]
+        public void AProgramWithATaskAndNoResourceRunsItsTask()
+        {
+            var program = CompileProgram("TASK1");
             server.Start();
             Assert.Equal(0, Command(c => c.SendHex(program, 0)));
             Assert.Equal(0, Command(c => c.ControlCmd("START")));
             WaitForCycles(3);
+        }
+
+        [Fact]
+        public void StartAfterAnUploadRunsTheUploadedProgram()
+        {
+            UploadAndStart();
+            var program = CompileProgram("TASK2");
+            Assert.Equal(0, Command(c => c.SendHex(program, 0)));
+            Assert.Equal(0, Command(c => c.ControlCmd("START")));
+            WaitForCycles(3, "TASK2");
         }
 
         [Fact]

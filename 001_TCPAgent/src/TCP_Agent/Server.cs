@@ -59,7 +59,7 @@ namespace TCP_Agent
                 {
                     tcp = listener.AcceptTcpClient();
                 }
-                catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+                catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is InvalidOperationException)
                 {
                     return; // stopped
                 }
