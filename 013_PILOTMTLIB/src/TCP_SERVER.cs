@@ -35,6 +35,12 @@ namespace PILOT_MT_LIB
     }
     public void __Destroy()
     {
+      if (this._private.initialized == 1)
+      {
+        // The abort goes first: the accept loop rethrows what it catches.
+        this._private.Task[0].Abort();
+        this._private.server.listenSocket?.Close();
+      }
     }
 
     public void __Process()
@@ -135,7 +141,7 @@ namespace PILOT_MT_LIB
           catch (Exception e)
           {
             Trace.WriteLine(e.Message + " Trigger");
-            this._private.wait.Dispose();
+            this._private.wait?.Dispose();
             throw;
           }
           System.Threading.Thread.Sleep(100);

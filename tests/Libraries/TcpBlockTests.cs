@@ -37,16 +37,15 @@ namespace Pilot.Tests.Libraries
         /// <summary>
         /// Starts a TCP_SERVER and gives the TCP_READ and TCP_WRITE a control program pairs with it.
         /// </summary>
-        static int StartServer(out TCP_READ read, out TCP_WRITE write)
+        static TCP_SERVER StartServer(int port, out TCP_READ read, out TCP_WRITE write)
         {
-            var port = FreePort();
             var server = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(port + "\0") };
             server.__Init();
             StepUntil(() => server.DONE && server.ID != 0, server.__Process);
             read = new TCP_READ { EN = true, ID = server.ID };
             write = new TCP_WRITE { EN = true, ID = server.ID };
             write.__Init();
-            return port;
+            return server;
         }
 
         /// <summary>
@@ -90,7 +89,8 @@ namespace Pilot.Tests.Libraries
         [Fact]
         public void ServerAnswersEachRequestOfAConnectionThroughTcpReadAndTcpWrite()
         {
-            var port = StartServer(out var read, out var write);
+            var port = FreePort();
+            StartServer(port, out var read, out var write);
             using (var peer = new TcpClient("127.0.0.1", port))
             {
                 peer.ReceiveTimeout = 10000;
@@ -109,9 +109,26 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public void ServerDestroyedBeforeItsFirstClientLetsGoOfItsPort()
+        {
+            var port = FreePort();
+            StartServer(port, out _, out _).__Destroy();
+            StartServer(port, out var read, out var write);
+            using (var peer = new TcpClient("127.0.0.1", port))
+            {
+                peer.ReceiveTimeout = 10000;
+                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
+                string got = null;
+                StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
+                Assert.Equal("PING", ReadExactly(peer, 4));
+            }
+        }
+
+        [Fact]
         public void RequestsThatQueueUpWaitTheirTurn()
         {
-            var port = StartServer(out var read, out var write);
+            var port = FreePort();
+            StartServer(port, out var read, out var write);
             using (var peer = new TcpClient("127.0.0.1", port))
             {
                 peer.ReceiveTimeout = 10000;
