@@ -110,14 +110,14 @@ namespace PILOT_MT_LIB
         }
 
         /// <summary>
-        /// Returns 1000..9999 (upper bound exclusive). A fresh Random per call can repeat values
-        /// when calls come close together, and nothing checks the result for uniqueness.
+        /// Returns 1000..9999 (upper bound exclusive). Nothing checks the result for uniqueness.
         /// </summary>
         public static int Help_get_id()
         {
-            Random r = new Random();
-            return r.Next(1000, 10000);
+            lock (random)
+                return random.Next(1000, 10000);
         }
+        private static readonly Random random = new Random();
     }
 
     public class SocketTable : Dictionary<int, System.Net.Sockets.Socket>
@@ -326,7 +326,7 @@ namespace PILOT_MT_LIB
         public LinkedList LinkedList_get(int index)
         {
             LinkedList elem = this.LinkedList_getNext();
-            for (int i = 1; i < index; i++)
+            for (int i = 1; i < index && elem != null; i++)
             {
                 elem = elem.LinkedList_getNext();
                 if (elem == null)
@@ -436,6 +436,7 @@ namespace PILOT_MT_LIB
 
             if (!queueIsFull(queue))
             {
+                queue.mutex.WaitOne();
                 // The fresh QueueItem is overwritten immediately by the next line.
                 if (queue.data[queue.next_in] != null)
                 {
@@ -445,6 +446,7 @@ namespace PILOT_MT_LIB
                 queue.data[queue.next_in] = item;
                 queue.next_in = queueIncr(queue, queue.next_in);
                 queue.count++;
+                queue.mutex.Release();
                 Console.WriteLine("PUSH queue");
             }
             // Releases a permit even when the push was dropped because the queue was full.
@@ -465,9 +467,11 @@ namespace PILOT_MT_LIB
                 // is ignored.
                 queue.items.WaitOne(0);
 
+                queue.mutex.WaitOne();
                 QueueItem q = queue.data[queue.next_out];
                 queue.next_out = Queue.queueIncr(queue, queue.next_out);
                 queue.count--;
+                queue.mutex.Release();
                 return q;
             }
             else
@@ -485,9 +489,11 @@ namespace PILOT_MT_LIB
                         // 0, null payload) when nothing is there.
                         if (queueIsEmpty(queue)) { return q; }
                         if (queue.count == 0) { return q; }
+                        queue.mutex.WaitOne();
                         q = queue.data[queue.next_out];
                         queue.next_out = Queue.queueIncr(queue, queue.next_out);
                         queue.count--;
+                        queue.mutex.Release();
                         Console.WriteLine("POP queue");
                     }
                 }
@@ -503,9 +509,7 @@ namespace PILOT_MT_LIB
             {
                 queue.count = 0;
                 queue.next_in = 0;
-                // next_out is set to length - 1, not 0, so after a clear next_in != next_out and
-                // the queue does not test as empty.
-                queue.next_out = (queue.length - 1);
+                queue.next_out = 0;
             }
         }
     }

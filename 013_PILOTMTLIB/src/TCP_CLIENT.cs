@@ -117,17 +117,14 @@ namespace PILOT_MT_LIB
                 }
                 finally
                 {
-                    // DATA_RECV keeps the data until the next receive replaces it; if Receive threw
-                    // or the peer closed, Rret is 0 and DATA_RECV stays.
+                    // The data goes into the program's DATA_RECV buffer (allocated here when it has
+                    // none) and stays until the next receive; if Receive threw or the peer closed,
+                    // Rret is 0 and DATA_RECV keeps the last reply.
                     if (Rret > 0)
                     {
-                        IntPtr buffer = IntPtr.Zero;
-                        buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
-                        System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
-
-                        if (DATA_RECV != null)
-                            System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
-                        DATA_RECV = (byte*)buffer.ToPointer();
+                        if (DATA_RECV == null)
+                            DATA_RECV = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
+                        System.Runtime.InteropServices.Marshal.Copy(message, 0, (IntPtr)DATA_RECV, Rret);
                     }
                 }
 
@@ -146,14 +143,15 @@ namespace PILOT_MT_LIB
             var cret = System.Net.Sockets.SocketError.Success;
             var sock_clr = sock as System.Net.Sockets.Socket;
 
-            // Fixed 256-byte buffer: SIZE_SEND above 256 throws in Marshal.Copy, and that throw is
-            // outside the try.
+            // 256 bytes, grown when SIZE_SEND asks for more.
             byte[] message2 = new byte[256];
             System.Diagnostics.Trace.WriteLine("New connection thread S created for send!\n");
 
             do
             {
                 // DATA_SEND must point to at least SIZE_SEND readable bytes.
+                if (SIZE_SEND > message2.Length)
+                    message2 = new byte[SIZE_SEND];
                 System.Runtime.InteropServices.Marshal.Copy(new IntPtr(DATA_SEND), message2, 0, SIZE_SEND);
                 try
                 {

@@ -142,8 +142,11 @@ namespace PILOT_MT_LIB
                 BaseTCP.LinkList.LinkedList_add(m);
                 _private.data = m;
                 // id = list size * 100 + count of connects by this block, e.g. 2 items and the 3rd
-                // connect give 203; the sum can match another block's id.
-                m.id = (UInt32)(BaseTCP.LinkList.LinkedList_size() * 100 + _private.cnt);
+                // connect give 203; the next free id when another connection holds that one.
+                UInt32 id = (UInt32)(BaseTCP.LinkList.LinkedList_size() * 100 + _private.cnt);
+                while (BaseTCP.LinkList.LinkedList_GetID((int)id) != null)
+                    id++;
+                m.id = id;
                 ID = m.id;
 
             }

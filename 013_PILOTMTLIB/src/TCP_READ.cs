@@ -63,13 +63,14 @@ namespace PILOT_MT_LIB
 
                 TCPServer server = _private.server;
 
-                if (server == null)
+                if (server == null || _private.id != ID)
                 {
                     // Set before the lookup; a call that succeeds clears it.
                     ERROR = 1;
                     var inst2 = HandleTable.handletypeMT;
                     server = HandleTable.Help_find_id(ID);
                     _private.server = server;
+                    _private.id = ID;
                 }
 
                 if (server == null)
@@ -95,7 +96,7 @@ namespace PILOT_MT_LIB
                 QueueItem q = Queue.queuePop(server.inQueue);
                 for (int i = 0; i < (q.length / 1); i++)
                 {
-                    // BUFFER must hold at least q.length bytes; the length is not checked.
+                    // BUFFER must hold 128 bytes: TCP_SERVER queues at most 128 bytes per item.
                     BUFFER[i] = q.payload[i];
                 }
                 SIZE = q.length;
@@ -116,6 +117,7 @@ namespace PILOT_MT_LIB
         {
             public int initialized;
             public TCPServer server;
+            public int id;
             public String host;
             public String port;
             public Int32 matlabTaskId;

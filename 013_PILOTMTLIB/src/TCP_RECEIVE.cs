@@ -85,24 +85,24 @@ namespace PILOT_MT_LIB
                 byte[] message = new byte[SIZE_RECV];
                 try
                 {
-                    // Blocks up to the 7 s receive timeout set by ConfigureSocket, then throws and
-                    // ends in ERR -2.
+                    // Receives only what has arrived (or the peer's close), so the scan does not
+                    // wait for data.
+                    if (!socket.Poll(0, System.Net.Sockets.SelectMode.SelectRead))
+                    {
+                        DONE = false;
+                        ERR = 0;
+                        return;
+                    }
                     Rret = TCPServer.Receive(socket, out message, SIZE_RECV);
                     if (Rret > 0)
                     {
                         DONE = true;
                         ERR = 0;
                         {
-
-                            IntPtr buffer = IntPtr.Zero;
-                            buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
-
-                            System.Runtime.InteropServices.Marshal.Copy(message, 0, buffer, Rret);
-
-                            // DATA_RECV keeps the data until the next receive replaces it.
-                            if (DATA_RECV != null)
-                                System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)DATA_RECV);
-                            DATA_RECV = (byte*)buffer.ToPointer();
+                            // Into the program's DATA_RECV buffer; one is allocated when it has none.
+                            if (DATA_RECV == null)
+                                DATA_RECV = (byte*)System.Runtime.InteropServices.Marshal.AllocHGlobal(SIZE_RECV);
+                            System.Runtime.InteropServices.Marshal.Copy(message, 0, (IntPtr)DATA_RECV, Rret);
                         }
 
                     }

@@ -118,8 +118,12 @@ namespace PILOT_MT_LIB
 
               if (this._private.KeyECHO)
               {
-                System.Threading.Thread thwaitend_Echo = new System.Threading.Thread(this.Function);
-                thwaitend_Echo.Start(clientSocket);
+                System.Threading.Thread thwaitend_Echo = new System.Threading.Thread((object _) =>
+                {
+                  this.Function(clientSocket, wait2);
+                }
+                );
+                thwaitend_Echo.Start();
               }
               else
               {
@@ -150,7 +154,7 @@ namespace PILOT_MT_LIB
     }
 
 
-    private void Function(object obj)
+    private void Function(object obj, System.Threading.Semaphore wait2)
     {
       System.Net.Sockets.Socket GetSocket = obj as System.Net.Sockets.Socket;
       int readBufferLen = 0;
@@ -159,7 +163,15 @@ namespace PILOT_MT_LIB
       int sendBufferLen = 0;
       while (true)
       {
-        readBufferLen = GetSocket.Receive(readBuffer, 32, System.Net.Sockets.SocketFlags.None);
+        try
+        {
+          readBufferLen = GetSocket.Receive(readBuffer, 32, System.Net.Sockets.SocketFlags.None);
+        }
+        catch (Exception e)
+        {
+          Trace.WriteLine("error " + e.Message + "\n");
+          break;
+        }
         Trace.WriteLine(string.Format("[{0}] Bytes Receive: {1}\n", Handle, readBufferLen));
 
         if (readBufferLen > 0)
@@ -184,6 +196,8 @@ namespace PILOT_MT_LIB
           break;
         }
       }
+      GetSocket.Close();
+      wait2.Release();
     }
 
 
@@ -228,10 +242,11 @@ namespace PILOT_MT_LIB
       if (clientSocket.Connected)//Check is work?
       {
         TCPServer.Close(clientSocket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);
-        // Wakes the send side, which ends once it finds the connection closed.
-        this._private.wait.Release();
-        wait2.Release();
       }
+      clientSocket.Close();
+      // Wakes the send side, which ends once it finds the connection closed.
+      this._private.wait.Release();
+      wait2.Release();
     }
 
 

@@ -44,12 +44,13 @@ namespace PILOT_MT_LIB
 
       int id = this.ID;
       TCPServer server = this._private.server;
-      if (server == null)
+      if (server == null || this._private.id != id)
       {
         this.ERROR = 1;
         var handleMT = HandleTable.handletypeMT;
         server = (TCPServer)HandleTable.Help_find_id(id);//find id from TCPServer
         this._private.server = server;
+        this._private.id = id;
       }
 
       if (server == null)
@@ -89,6 +90,7 @@ namespace PILOT_MT_LIB
       public string host;
       public string port;
       public TCPServer server;
+      public int id;
       public Queue sendTask;
       public Queue outQueue;
     }

@@ -37,9 +37,9 @@ namespace Pilot.Tests.Libraries
         /// <summary>
         /// Starts a TCP_SERVER and gives the TCP_READ and TCP_WRITE a control program pairs with it.
         /// </summary>
-        static TCP_SERVER StartServer(int port, out TCP_READ read, out TCP_WRITE write)
+        static TCP_SERVER StartServer(int port, out TCP_READ read, out TCP_WRITE write, bool echo = false)
         {
-            var server = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(port + "\0") };
+            var server = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(port + "\0"), KEY_ECHO = echo };
             server.__Init();
             StepUntil(() => server.DONE && server.ID != 0, server.__Process);
             read = new TCP_READ { EN = true, ID = server.ID };
@@ -109,6 +109,39 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public void EchoServerTakesOneClientAfterAnother()
+        {
+            var port = FreePort();
+            StartServer(port, out _, out _, echo: true);
+            foreach (var request in new[] { "ab", "cd" })
+                using (var peer = new TcpClient("127.0.0.1", port) { ReceiveTimeout = 5000 })
+                {
+                    peer.GetStream().Write(Encoding.ASCII.GetBytes(request), 0, 2);
+                    Assert.Equal(request, ReadExactly(peer, 2));
+                }
+        }
+
+        [Fact]
+        public void ReadAndWriteFollowAChangedId()
+        {
+            var first = FreePort();
+            var firstServer = StartServer(first, out var read, out var write);
+            read.__Process();
+            write.__Process();
+            var second = FreePort();
+            var secondServer = StartServer(second, out _, out _);
+            Assert.NotEqual(firstServer.ID, secondServer.ID);
+            read.ID = write.ID = secondServer.ID;
+            using (var peer = new TcpClient("127.0.0.1", second) { ReceiveTimeout = 5000 })
+            {
+                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
+                string got = null;
+                StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
+                Assert.Equal("PING", ReadExactly(peer, 4));
+            }
+        }
+
+        [Fact]
         public void ServerDestroyedBeforeItsFirstClientLetsGoOfItsPort()
         {
             var port = FreePort();
@@ -162,8 +195,9 @@ namespace Pilot.Tests.Libraries
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
-            var client = new TCP_CLIENT { EN = true, HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(((IPEndPoint)listener.LocalEndpoint).Port + "\0"), SIZE_RECV = 16, SIZE_SEND = 4 };
-            client.DATA_SEND = (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("ping");
+            var client = new TCP_CLIENT { EN = true, HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(((IPEndPoint)listener.LocalEndpoint).Port + "\0"), SIZE_RECV = 16, SIZE_SEND = 300 };
+            var request = new string('p', 300);
+            client.DATA_SEND = (byte*)System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(request);
             client.__Init();
             client.__Process();
             Assert.True(client.DONE);
@@ -171,7 +205,7 @@ namespace Pilot.Tests.Libraries
             {
                 listener.Stop();
                 peer.ReceiveTimeout = 10000;
-                Assert.Equal("ping", ReadExactly(peer, 4));
+                Assert.Equal(request, ReadExactly(peer, 300));
                 peer.GetStream().Write(Encoding.ASCII.GetBytes("MOTOR-ON"), 0, 8);
                 StepUntil(() => client.DATA_RECV != null, () => { });
             }
@@ -202,16 +236,48 @@ namespace Pilot.Tests.Libraries
                 Assert.Equal(5, peer.GetStream().Read(got, 0, 5));
                 Assert.Equal("hello", Encoding.ASCII.GetString(got));
 
-                peer.GetStream().Write(Encoding.ASCII.GetBytes("world"), 0, 5);
-                var receive = new TCP_RECEIVE { EN = true, ID = connect.ID, SIZE_RECV = 16 };
-                receive.__Init();
-                receive.__Process();
-                Assert.True(receive.DONE);
-                Assert.Equal("world", new string((sbyte*)receive.DATA_RECV, 0, 5));
+                var received = new byte[16];
+                fixed (byte* buffer = received)
+                {
+                    var receive = new TCP_RECEIVE { EN = true, ID = connect.ID, SIZE_RECV = 16, DATA_RECV = buffer };
+                    receive.__Init();
+                    var sw = Stopwatch.StartNew();
+                    receive.__Process(); // nothing has arrived yet
+                    Assert.True(sw.ElapsedMilliseconds < 1000);
+                    Assert.False(receive.DONE);
+                    Assert.Equal(0, receive.ERR);
+                    peer.GetStream().Write(Encoding.ASCII.GetBytes("world"), 0, 5);
+                    StepUntil(() => receive.DONE, receive.__Process);
+                }
+                Assert.Equal("world", Encoding.ASCII.GetString(received, 0, 5));
             }
             connect.EN = false;
             connect.__Process();
             Assert.False(connect.DONE);
+        }
+
+        [Fact]
+        public void ConnectionsGetDistinctIds()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Func<TCP_CONNECT> connect = () =>
+            {
+                var block = new TCP_CONNECT { EN = true, HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = ((IPEndPoint)listener.LocalEndpoint).Port };
+                block.__Init();
+                StepUntil(() => block.DONE && block.ID != 0, block.__Process);
+                return block;
+            };
+            var first = connect();
+            var second = connect();
+            first.EN = false;
+            first.__Process();
+            var third = connect();
+            Assert.NotEqual(second.ID, third.ID);
+            second.EN = third.EN = false;
+            second.__Process();
+            third.__Process();
+            listener.Stop();
         }
 
         [Fact]
