@@ -24,11 +24,12 @@ namespace PILOT_61131
             XOUT = XIN;
             // The write index starts N slots ahead of the read index, so each value read back was
             // written N calls earlier.
-            _IXIN = N;
+            // N is held to 0..127, the delays that the 128-slot ring can give.
+            _IXIN = LIMIT_INT.__Process(0, N, 127);
             _IXOUT = 0;
             _I = 0;
             // Fill slots 0 to N with XIN so the first N outputs equal the current input.
-            while (_I <= N)
+            while (_I <= _IXIN)
             {
                 unsafe
                 {
@@ -58,10 +59,10 @@ namespace PILOT_61131
             // While stopped, the output passes XIN through and the ring is re-primed, the same as
             // in __Init.
             XOUT = XIN;
-            _IXIN = N;
+            _IXIN = LIMIT_INT.__Process(0, N, 127);
             _IXOUT = 0;
             _I = 0;
-            while (_I <= N)
+            while (_I <= _IXIN)
             {
                 unsafe
                 {

@@ -17,9 +17,9 @@ namespace PILOT_61131
         {
             OUT = (float)IN;
 
-            // Reinterprets the first four bytes of IN's storage as an unsigned integer, without
-            // any conversion.
-            UInt32 temp =  *((UInt32*)(&IN));
+            // Reinterprets the bits of the REAL result: infinity (IN out of range) and NaN fail.
+            float result = OUT;
+            UInt32 temp =  *((UInt32*)(&result));
             return ((temp & 0x7fffffff) != 0x7f800000) && !(temp == 0xFFC00000);
         }
     }

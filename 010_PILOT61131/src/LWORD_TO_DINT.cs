@@ -17,9 +17,7 @@ namespace PILOT_61131
         {
             OUT = (int)IN;
 
-            // The bound is UInt32.MaxValue, not Int32.MaxValue, so values from 2147483648 to
-            // 4294967295 pass while the result turns negative.
-            return IN <= UInt32.MaxValue;
+            return IN <= Int32.MaxValue;
         }
     }
 }

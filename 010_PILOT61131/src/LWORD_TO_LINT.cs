@@ -15,8 +15,8 @@ namespace PILOT_61131
         {
             OUT = (long)IN;
 
-            // Always reports success, including when the value turns negative.
-            return true;
+            // Values at 2^63 and above turn negative and fail.
+            return IN <= long.MaxValue;
         }
     }
 }

@@ -150,7 +150,7 @@ namespace PILOT_61131
 				}
                 return true;
             }
-            public static bool __Process_ENO(out long OUT, [VAR_INPUT("DINT")] [NameVisible(false)] long IN1, [VAR_INPUT("DINT")] [NameVisible(false)] long IN2)
+            public static bool __Process_ENO(out long OUT, [VAR_INPUT("LINT")] [NameVisible(false)] long IN1, [VAR_INPUT("LINT")] [NameVisible(false)] long IN2)
 			{
                 OUT = IN1;
                 if (IN2 < IN1)
@@ -202,7 +202,7 @@ namespace PILOT_61131
 				}
                 return true;
             }
-            public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("UDINT")] [NameVisible(false)] ulong IN1, [VAR_INPUT("UDINT")] [NameVisible(false)] ulong IN2)
+            public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("ULINT")] [NameVisible(false)] ulong IN1, [VAR_INPUT("ULINT")] [NameVisible(false)] ulong IN2)
 			{
                 OUT = IN1;
                 if (IN2 < IN1)

@@ -110,7 +110,8 @@ namespace PILOT_61131
             IecSignedLarge MUL_temp = IN1 * IN2;
             MUL = MUL_temp;
 
-            return (MUL_temp >= Int64.MinValue) && (MUL_temp <= Int64.MaxValue);
+            // The product wrapped when dividing it back does not give IN2.
+            return IN1 == 0 || MUL_temp / IN1 == IN2;
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace PILOT_61131
             SP = 0.0f;
             X0 = 0.0f;
             KP = 1.0f;
-            TR = 0.0f;
+            TR = 1.0f;
             TD = 0.0f;
             CYCLE = 100;
             XOUT = 0.0f;

@@ -492,7 +492,8 @@ namespace PILOT_61131
                         short tempVar = 0;
             bool tempVar_ = false;
         
-            if (IN2 == 0)
+            // short.MinValue / -1 overflows INT: like a zero divisor, it passes IN1 with ENO false.
+            if (IN2 == 0 || (IN2 == -1 && IN1 == short.MinValue))
             {
                 tempVar = IN1;
                 tempVar_ = false;
@@ -540,7 +541,7 @@ namespace PILOT_61131
                         sbyte tempVar = 0;
             bool tempVar_ = false;
         
-            if (IN2 == 0)
+            if (IN2 == 0 || (IN2 == -1 && IN1 == sbyte.MinValue))
             {
                 tempVar = IN1;
                 tempVar_ = false;

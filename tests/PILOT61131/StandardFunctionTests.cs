@@ -45,6 +45,10 @@ namespace Pilot.Tests.PILOT61131
             Assert.True(REAL_TO_LREAL.__Process_ENO(out double lreal, 1.5f));
             Assert.Equal(1.5, lreal);
             Assert.Equal(98765432109L, L_BCD_TO_LINT.__Process(0x98765432109UL));
+            Assert.False(LREAL_TO_REAL.__Process_ENO(out float real, 1e39));
+            Assert.False(LWORD_TO_DINT.__Process_ENO(out dint, 3000000000UL));
+            Assert.False(LWORD_TO_LINT.__Process_ENO(out long lint, 1UL << 63));
+            Assert.False(ULINT_TO_UINT.__Process_ENO(out ushort uint16, 65536UL));
         }
 
         [Fact]
@@ -114,6 +118,17 @@ namespace Pilot.Tests.PILOT61131
         }
 
         [Fact]
+        public void PidInManualGivesKpTimesX0()
+        {
+            var pid = new PID();
+            pid.__Init();
+            pid.KP = 2;
+            pid.X0 = 5;
+            pid.__Process();
+            Assert.Equal(10f, pid.XOUT);
+        }
+
+        [Fact]
         public void DelayGivesTheInputOfNCallsBeforeAndAverageFollowsAStep()
         {
             var delay = new DELAY { N = 3, XIN = 9 };
@@ -127,6 +142,15 @@ namespace Pilot.Tests.PILOT61131
                 outputs[i] = delay.XOUT;
             }
             Assert.Equal(new float[] { 9, 9, 9, 1, 2, 3 }, outputs);
+
+            delay = new DELAY { N = 200, XIN = 0 };
+            delay.__Init();
+            delay.RUN = true;
+            delay.XIN = 1;
+            int calls = 0;
+            for (; delay.XOUT == 0 && calls < 200; calls++)
+                delay.__Process();
+            Assert.Equal(128, calls); // 127 calls give the input from before them
 
             var average = new AVERAGE();
             average.__Init();
