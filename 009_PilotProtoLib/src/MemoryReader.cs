@@ -17,8 +17,11 @@ namespace PilotProtoLib
         public T ReadStruct<T>()
         {
             int size = Marshal.SizeOf(typeof(T));
+            byte[] bytes = ReadBytes(size);
+            if (bytes.Length < size)
+                throw new EndOfStreamException();
 
-            GCHandle handle = GCHandle.Alloc(ReadBytes(size), GCHandleType.Pinned);
+            GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);
 
             T theStructure = (T)Marshal.PtrToStructure(handle.AddrOfPinnedObject(), typeof(T));
 
@@ -31,6 +34,8 @@ namespace PilotProtoLib
         {
             int size = Marshal.SizeOf(typeof(T));
             bytes = ReadBytes(size);
+            if (bytes.Length < size)
+                throw new EndOfStreamException();
             crcValue = 0;
 
             GCHandle handle = GCHandle.Alloc(bytes, GCHandleType.Pinned);

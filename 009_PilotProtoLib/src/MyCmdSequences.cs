@@ -68,7 +68,7 @@ namespace PilotProtoLib
             var total = (int) cmdData.FileLength;
             var buf = new byte[256];
             int count = 0, n = 0;
-            using (FileStream fs = new FileStream(filepath, FileMode.Open))
+            using (FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read))
             {
                 while ((count = fs.Read(buf, 0, buf.Length)) > 0)
                 {
@@ -178,7 +178,7 @@ namespace PilotProtoLib
             var total = (int) cmdData.BlockLength;
             var buf = new byte[256];
             int count = 0, n = 0;
-            using (FileStream fs = new FileStream(filepath, FileMode.Open))
+            using (FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read))
             {
                 while ((count = fs.Read(buf, 0, buf.Length)) > 0)
                 {
@@ -333,7 +333,7 @@ namespace PilotProtoLib
             if (!Directory.Exists(savedir))
                 Directory.CreateDirectory(savedir);
 
-            filepath = Path.Combine(savedir, filepath);
+            filepath = Path.Combine(savedir, Path.GetFileName(filepath));
             filepath = Path.GetFullPath(filepath);
 
             using (FileStream fs = new FileStream(filepath, FileMode.Create, FileAccess.Write))

@@ -86,6 +86,12 @@ namespace Pilot.Tests.PILOT61131
             var full = new IecString80(new string('x', 79));
             Assert.False(CONCAT__.__Process_ENO(ref result.s, ref full.s, ref in2.s));
             Assert.Equal(4, result.s.currentLength);
+
+            in2.s.maximumLength = 3;
+            System.ArgumentException refused = null;
+            try { IecStringEx.Copy(ref result.s, ref in2.s); }
+            catch (System.ArgumentException e) { refused = e; }
+            Assert.NotNull(refused);
         }
 
         [Fact]

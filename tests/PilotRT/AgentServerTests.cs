@@ -7,6 +7,8 @@ using System.Threading;
 using PILOT_RT;
 using PilotProtoLib;
 using Xunit;
+using MemoryReader = PilotProtoLib.MemoryReader;
+using MemoryWriter = PilotProtoLib.MemoryWriter;
 
 namespace Pilot.Tests.PilotRT
 {
@@ -59,8 +61,26 @@ namespace Pilot.Tests.PilotRT
             Assert.Equal(0, client.SendFile(LocalFile("agent-test.bin", content)));
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(dir, "agent-test.bin")));
 
-            Assert.Equal(0, client.ReceiveFile("agent-test.bin"));
+            File.Delete(Path.Combine("Received Files", "agent-test.bin"));
+            Assert.Equal(0, client.ReceiveFile(Path.Combine(dir, "agent-test.bin")));
             Assert.Equal(content, File.ReadAllBytes(Path.Combine("Received Files", "agent-test.bin")));
+        }
+
+        [Fact]
+        public void SendFileTakesOnlyItsLengthAndTheNextCommandIsServed()
+        {
+            var stream = tcp.GetStream();
+            var reader = new MemoryReader(stream);
+            new MemoryWriter(stream).WriteStruct(new MyReadFileCmd { Uid = 1, Cmd = 0xA55Au, FileLength = 300, FileNameLength = 80u, FileName = "cut.bin" });
+            Assert.Equal(0x5AA5u, reader.ReadStruct<MyCmdReply>().Ack);
+            var data = new MemoryStream();
+            data.Write(new byte[300], 0, 300);
+            new MemoryWriter(data).WriteStruct(new MyControlCmd { Uid = 1, Cmd = 0xAA00u, Action = 0xAA02u });
+            stream.Write(data.ToArray(), 0, (int)data.Length);
+            Assert.Equal(0xABBAu, reader.ReadStruct<MyCmdReply>().Ack);
+            Assert.Equal(0xAA00u, reader.ReadStruct<MyCmdReply>().Reply);
+            Assert.Equal(300, new FileInfo(Path.Combine(dir, "cut.bin")).Length);
+            Assert.Throws<EndOfStreamException>(() => new MemoryReader(new byte[3]).ReadStruct<MyCmdReply>());
         }
 
         [Fact]
@@ -98,9 +118,9 @@ namespace Pilot.Tests.PilotRT
         [Fact]
         public void BadCrcUnknownCommandAndMissingFileAreRefusedAndTheServerGoesOn()
         {
-            var writer = new PilotProtoLib.MemoryWriter(tcp.GetStream());
+            var writer = new MemoryWriter(tcp.GetStream());
             writer.WriteStruct(new MyControlCmd { Cmd = 0xAA00u, Action = 0xAA02u, Crc = 1 }, false);
-            var reply = new PilotProtoLib.MemoryReader(tcp.GetStream()).ReadStruct<MyCmdReply>();
+            var reply = new MemoryReader(tcp.GetStream()).ReadStruct<MyCmdReply>();
             Assert.Equal((uint)MyCmdAck.CRC_ERROR, reply.Ack);
 
             Assert.Equal(-1, client.ControlCmd("PAUSE"));

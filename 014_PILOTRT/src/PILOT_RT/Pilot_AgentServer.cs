@@ -25,7 +25,7 @@ namespace PILOT_RT
 
             using (var f = new System.IO.FileStream(ResolveFilePath(cmdData.FileName), System.IO.FileMode.Create))
             {
-                while ((bytes = _netStream.Read(_buffer, 0, _buffer.Length)) > 0)
+                while ((bytes = _netStream.Read(_buffer, 0, (int)Math.Min(_buffer.Length, bytesToRead))) > 0)
                 {
                     f.Write(_buffer, 0, bytes);
                     bytesToRead -= bytes;
@@ -165,7 +165,7 @@ namespace PILOT_RT
             int bytesTotal = 0;
             using (System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create))
             {
-                while ((bytes = _netStream.Read(_buffer, 0, _buffer.Length)) > 0)
+                while ((bytes = _netStream.Read(_buffer, 0, (int)Math.Min(_buffer.Length, bytesToWrite))) > 0)
                 {
                     fs.Write(_buffer, 0, bytes);
                     bytesToWrite -= bytes;

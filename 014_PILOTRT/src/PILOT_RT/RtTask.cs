@@ -107,14 +107,14 @@ namespace PILOT_RT
     #endregion
 
     /// <summary>
-    /// Explicit 64-byte layout; pointer fields sit 4 bytes apart, matching 32-bit pointers only.
+    /// Explicit 64-byte layout of 4-byte slots; the pointer fields hold 32-bit addresses.
     /// </summary>
     [Serializable]
     [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Explicit, Size = 64, CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
     public struct __PILOT_TASK_INFO
     { 
         [System.Runtime.InteropServices.FieldOffsetAttribute(0)]
-        public IntPtr Name;
+        public UInt32 Name;
         
         [System.Runtime.InteropServices.FieldOffsetAttribute(4)]
         public Int32 EventId;
@@ -147,16 +147,16 @@ namespace PILOT_RT
         public __PILOT_TASK_FLAGS Flags;
         
        [System.Runtime.InteropServices.FieldOffsetAttribute(40)]
-        public IntPtr ExecEntry;
+        public UInt32 ExecEntry;
         
         [System.Runtime.InteropServices.FieldOffsetAttribute(44)]
-        public IntPtr InitEntry;
+        public UInt32 InitEntry;
 
         [System.Runtime.InteropServices.FieldOffsetAttribute(48)]
-        public IntPtr RInitEntry;
+        public UInt32 RInitEntry;
         
         [System.Runtime.InteropServices.FieldOffsetAttribute(52)]
-        public IntPtr DestroyEntry;
+        public UInt32 DestroyEntry;
         
         [System.Runtime.InteropServices.FieldOffsetAttribute(56)]
         public UInt32 Stub_14;

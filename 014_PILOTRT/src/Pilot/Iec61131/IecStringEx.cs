@@ -19,7 +19,7 @@ namespace Pilot.Iec61131
 
             if (throwStringException && Src.currentLength > Dst.maximumLength)
             {
-                return;
+                throw new System.ArgumentException("The STRING does not fit its destination.", nameof(Src));
             }
 
             short n = Src.currentLength;
@@ -52,7 +52,7 @@ namespace Pilot.Iec61131
 
             if (throwStringException && Src.Length > Dst.maximumLength)
             {
-                return;
+                throw new System.ArgumentException("The STRING does not fit its destination.", nameof(Src));
             }
 
             short n = (short)Src.Length;
