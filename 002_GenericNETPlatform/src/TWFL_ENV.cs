@@ -12,7 +12,7 @@ namespace Generic_NET_Platform
 
         static TWFL_ENV()
         {
-            SDcardDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), SDcardDir);
+            SDcardDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), SDcardDir.TrimStart('/'));
            
         }
     }

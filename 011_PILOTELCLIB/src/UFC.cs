@@ -183,11 +183,11 @@ namespace PILOT_ELC_LIB
         public float[] SMC;
         public float[] SMS;
 
-        [VAR_INPUT("REAL")]
+        [VAR_OUTPUT("REAL")]
         public float C;
-        [VAR_INPUT("REAL")]
+        [VAR_OUTPUT("REAL")]
         public float S;
-        [VAR_INPUT("REAL")]
+        [VAR_OUTPUT("REAL")]
         public float A;
 
         public void __Init()
@@ -544,10 +544,10 @@ namespace PILOT_ELC_LIB
     [FUNCTION("REAL")]
     public class UFC2
     {
-        public static uint __Process([VAR_INPUT("INT")] short a1, [VAR_INPUT("DINT")] int a2)
+        public static float __Process([VAR_INPUT("INT")] short a1, [VAR_INPUT("DINT")] int a2)
         {
-            // The sum is computed in int and reinterpreted as unsigned, so -1 becomes 4294967295.
-            return (uint)(a1 + a2);
+            // The sum is computed in DINT and given as REAL, so -1 stays -1.
+            return a1 + a2;
         }
     }
 

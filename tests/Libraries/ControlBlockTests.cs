@@ -52,6 +52,12 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public void Ufc2GivesItsSumAsReal()
+        {
+            Assert.Equal(-1f, UFC2.__Process(-1, 0));
+        }
+
+        [Fact]
         public void EventTaskWakesTheRuntimeEventOnARisingEdge()
         {
             var woken = RtResource.PILOT_GetEvent(42);

@@ -16,6 +16,13 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public void SdCardFolderLiesInTheUserProfile()
+        {
+            var profile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile);
+            Assert.Equal(System.IO.Path.Combine(profile, "mnt/sdcard"), TWFL_ENV.SDcardDir);
+        }
+
+        [Fact]
         public void StrConcat8JoinsItsInputsIntoOut()
         {
             var block = new STR_CONCAT_8();
