@@ -76,8 +76,14 @@ namespace belvaro.VisualDesigner
             }
             else
             {
-                // if not, reset the match pointer
+                // if not, reset the match pointer; a key that starts the sequence counts as its
+                // first part
                 this._currentMatchIndex = 0;
+                if (this.Gestures[0].Matches(targetElement, inputEventArgs))
+                {
+                    this._lastMatchWhen = DateTime.Now;
+                    this._currentMatchIndex = 1;
+                }
             }
             // check if the pointer has reached the end
             if (this._currentMatchIndex == this.Gestures.Count)

@@ -413,7 +413,8 @@ namespace belvaro.VisualDesigner
             if (VisualDesigner.SelectedItems != null && VisualDesigner.SelectedItems.Count < 2)
             {
                 Point posItemTopLeft = new Point(Left, Top);
-                Size itemSize = new Size(Width, Height);
+                // An auto-sized item has no Width or Height set, so its laid-out size is used.
+                Size itemSize = new Size(ActualWidth, ActualHeight);
                 Rect b = new Rect(posItemTopLeft, itemSize);
                 DesignerCanvas.BringIntoView(b);
             }

@@ -27,9 +27,10 @@ public static class EnumHelper
     /// </summary>
     public static string GetDescription(Enum enumValue)
     {
-        var enumDescriptionPairs = (DescriptionAttribute[])enumValue.GetType().GetField(enumValue.ToString()).GetCustomAttributes(typeof(DescriptionAttribute), false);
+        // A value that names no single member, such as combined flags, has no field.
+        var enumDescriptionPairs = (DescriptionAttribute[])enumValue.GetType().GetField(enumValue.ToString())?.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-        if (enumDescriptionPairs.Length == 0) {
+        if (enumDescriptionPairs == null || enumDescriptionPairs.Length == 0) {
             return enumValue.ToString();
         }
 

@@ -62,9 +62,9 @@ public static class TreeViewExtensions
 
     public static object ItemFromContainer(this ItemsControl treeView, TreeViewItem container)
     {
-        var item = (TreeViewItem)treeView.ItemContainerGenerator.ItemFromContainer(container);
+        var item = treeView.ItemContainerGenerator.ItemFromContainer(container);
 
-        if (item is not null)
+        if (item != System.Windows.DependencyProperty.UnsetValue)
             return item;
 
         return ItemFromContainer(treeView.ItemContainerGenerator, treeView.Items, container);
@@ -81,12 +81,12 @@ public static class TreeViewExtensions
             if (childContainer is null)
                 continue;
 
-            var item = (TreeViewItem)childContainer.ItemContainerGenerator.ItemFromContainer(container);
+            var item = childContainer.ItemContainerGenerator.ItemFromContainer(container);
 
-            if (item is not null)
+            if (item != System.Windows.DependencyProperty.UnsetValue)
                 return item;
 
-            item = ItemFromContainer(childContainer.ItemContainerGenerator, childContainer.Items, container) as TreeViewItem;
+            item = ItemFromContainer(childContainer.ItemContainerGenerator, childContainer.Items, container);
 
             if (item is not null)
                 return item;

@@ -186,28 +186,28 @@ namespace Pilot.Controls.Markdown
         /// </summary>
         protected override void OnIncreaseSmall()
         {
-            SmallChange = Math.Log(Math.Exp(ValueDecimal) + SmallChangeDecimal) - ValueDecimal;
+            SmallChange = Math.Log(ValueDecimal + SmallChangeDecimal) - Value;
             base.OnIncreaseSmall();
         }
 
         protected override void OnDecreaseSmall()
         {
-            // If Math.Exp(ValueDecimal) is not greater than SmallChangeDecimal, the log gives NaN
-            // or an infinite value.
-            SmallChange = ValueDecimal - Math.Log(Math.Exp(ValueDecimal) - SmallChangeDecimal);
+            // Value is the log of ValueDecimal. If ValueDecimal is not greater than
+            // SmallChangeDecimal, the log gives NaN or an infinite value.
+            SmallChange = Value - Math.Log(ValueDecimal - SmallChangeDecimal);
             base.OnDecreaseSmall();
         }
 
         protected override void OnIncreaseLarge()
         {
-            LargeChange = Math.Log(Math.Exp(ValueDecimal) + LargeChangeDecimal) - ValueDecimal;
+            LargeChange = Math.Log(ValueDecimal + LargeChangeDecimal) - Value;
             base.OnIncreaseLarge();
         }
 
         protected override void OnDecreaseLarge()
         {
             // The same bound applies to LargeChangeDecimal.
-            LargeChange = ValueDecimal - Math.Log(Math.Exp(ValueDecimal) - LargeChangeDecimal);
+            LargeChange = Value - Math.Log(ValueDecimal - LargeChangeDecimal);
             base.OnDecreaseLarge();
         }
     }

@@ -22,9 +22,7 @@ namespace Pilot.Controls.Markdown
                             //Zoom with rolling the mouse wheel up while holding control...
                             MouseWheelGesture.CtrlUp
                 });
-            // The command's name argument is "ZoomIn". The name is separate from the object
-            // identity, so routing still tells the two commands apart.
-            ZoomOut = new RoutedUICommand(Resources.ZoomOut, "ZoomIn", typeof(ZoomCommands),
+            ZoomOut = new RoutedUICommand(Resources.ZoomOut, "ZoomOut", typeof(ZoomCommands),
                 new InputGestureCollection {
                             new KeyGesture(Key.OemMinus, ModifierKeys.Control),
                             //Zoom with rolling the mouse wheel down while holding control...

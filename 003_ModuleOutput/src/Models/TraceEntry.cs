@@ -64,9 +64,9 @@ namespace Module.Output.Models
             Message = message;
             TraceLevel = level;
             Timestamp = timestamp;
-            // Post-decrement gives this entry the current value, then lowers the counter for the
-            // next entry.
-            Group = _group--;
+            // Gives this entry the current value and lowers the counter for the next entry, in one
+            // step, as entries come from several logging threads.
+            Group = System.Threading.Interlocked.Decrement(ref _group) + 1;
         }
 
         #endregion

@@ -243,7 +243,16 @@ namespace belvaro.VisualDesigner.Shapes
        
         protected override Geometry DefiningGeometry
         {
-            get { return _pathGeoDst; }
+            // Before Data is first set there are no copies to draw.
+            get { return _pathGeoDst ?? Geometry.Empty; }
+        }
+
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            // The spacing of the copies includes the stroke width.
+            if (e.Property == StrokeThicknessProperty)
+                DestinationPropertyChanged(e);
         }
 
 

@@ -93,6 +93,9 @@ namespace belvaro.Adorners
             // A supplied Pen overrides both Brush and CanDropIndicator. The default stroke is 2
             // units wide.
             Pen renderPen = Pen ?? new Pen(renderBrush, 2);
+            // A frozen brush cannot be animated, so the outline is drawn with a copy.
+            if (renderPen.Brush.IsFrozen)
+                renderPen = renderPen.Clone();
 
             // Animates the Opacity of the brush the outline is stroked with, so a caller's Pen has
             // its own brush animated, and a null Animation clears any running opacity animation.

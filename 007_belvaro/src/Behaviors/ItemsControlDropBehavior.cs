@@ -50,20 +50,23 @@ namespace belvaro.Behaviors
                 : DragDropEffects.Move;
 
             // try to AddItem
+            bool added;
             if (TryGetInsertionIndex(
                 AssociatedObject, e, out int insertIndex))
             {
                 // Insert before or after the item under the pointer.
-                AddItem(dragData, insertIndex);
+                added = AddItem(dragData, insertIndex);
             }
             else
             {
                 // Nothing under the pointer (for example empty space in the list), so append.
-                AddItem(dragData);
+                added = AddItem(dragData);
             }
 
-            // Returns true even when AddItem swallowed a failure.
-            return true;
+            // A drop that could not be applied reports no effect, so the source keeps the item.
+            if (!added)
+                e.Effects = DragDropEffects.None;
+            return added;
         }
 
         protected override DropAdorner OnInitializeDropAdorner(DragEventArgs e)
@@ -128,7 +131,8 @@ namespace belvaro.Behaviors
         /// </summary>
         /// <param name="item">Data item.</param>
         /// <param name="insertIndex">Index.</param>
-        protected virtual void AddItem(
+        /// <returns>False when the drop could not be applied.</returns>
+        protected virtual bool AddItem(
             object item, int insertIndex = -1)
         {
             var itemsControl = this.AssociatedObject;
@@ -148,7 +152,7 @@ namespace belvaro.Behaviors
             }
 
             // Failures are swallowed, such as a fixed-size or read-only list, an element of the
-            // wrong type, or an index out of range. The drop is left unapplied.
+            // wrong type, or an index out of range. The drop is left unapplied and false returned.
             try
             {
                 // >- determine if there's a collection
@@ -183,7 +187,9 @@ namespace belvaro.Behaviors
             catch (Exception)
             {
                 // >- ignore if there's any issue with the data type/ collections in this drag & drop operation.
+                return false;
             }
+            return true;
         }
 
         /// <summary>

@@ -60,54 +60,60 @@ namespace belvaro.Behaviors
                 return;
             }
             IsSelectionChangedInProgress = true;
-            IList selectedItems = SelectorSelectedItems;
-
-            // The selector's list must be writable, and a read-only one throws before any change
-            // is applied. ListBox gives a read-only list when SelectionMode is Single.
-            if (selectedItems.IsReadOnly)
+            try
             {
-                throw new ReadOnlyException("Collection is readonly!");
+                IList selectedItems = SelectorSelectedItems;
+
+                // The selector's list must be writable, and a read-only one throws before any change
+                // is applied. ListBox gives a read-only list when SelectionMode is Single.
+                if (selectedItems.IsReadOnly)
+                {
+                    throw new ReadOnlyException("Collection is readonly!");
+                }
+                switch (e.Action)
+                {
+                    case (NotifyCollectionChangedAction.Add):
+                        foreach (var item in e.NewItems)
+                        {
+                            selectedItems.Add(item);
+                        }
+                        break;
+                    // A move is replayed as remove then add, because only membership matters for
+                    // selection, not position.
+                    case (NotifyCollectionChangedAction.Move):
+                        foreach (var item in e.OldItems)
+                        {
+                            selectedItems.Remove(item);
+                        }
+                        foreach (var item in e.NewItems)
+                        {
+                            selectedItems.Add(item);
+                        }
+                        break;
+                    case (NotifyCollectionChangedAction.Remove):
+                        foreach (var item in e.OldItems)
+                        {
+                            selectedItems.Remove(item);
+                        }
+
+                        break;
+
+                    // Reset carries no item lists, so the selection is rebuilt from the whole sender,
+                    // which must be an IList.
+                    case (NotifyCollectionChangedAction.Reset):
+                        selectedItems.Clear();
+                        foreach (var item in (IList)sender)
+                        {
+                            selectedItems.Add(item);
+                        }
+
+                        break;
+                }
             }
-            switch (e.Action)
+            finally
             {
-                case (NotifyCollectionChangedAction.Add):
-                    foreach (var item in e.NewItems)
-                    {
-                        selectedItems.Add(item);
-                    }
-                    break;
-                // A move is replayed as remove then add, because only membership matters for
-                // selection, not position.
-                case (NotifyCollectionChangedAction.Move):
-                    foreach (var item in e.OldItems)
-                    {
-                        selectedItems.Remove(item);
-                    }
-                    foreach (var item in e.NewItems)
-                    {
-                        selectedItems.Add(item);
-                    }
-                    break;
-                case (NotifyCollectionChangedAction.Remove):
-                    foreach (var item in e.OldItems)
-                    {
-                        selectedItems.Remove(item);
-                    }
-
-                    break;
-
-                // Reset carries no item lists, so the selection is rebuilt from the whole sender,
-                // which must be an IList.
-                case (NotifyCollectionChangedAction.Reset):
-                    selectedItems.Clear();
-                    foreach (var item in (IList)sender)
-                    {
-                        selectedItems.Add(item);
-                    }
-
-                    break;
+                IsSelectionChangedInProgress = false;
             }
-            IsSelectionChangedInProgress = false;
         }
 
         protected Type ItemType { get; set; }
@@ -120,6 +126,13 @@ namespace belvaro.Behaviors
             base.OnLoaded();
 
             AssociatedObject.SelectionChanged += OnSelectorSelectionChanged;
+
+            // OnUnloaded lets go of the view-model list, so a control loaded again takes it back.
+            if (SelectedItems is INotifyCollectionChanged collection)
+            {
+                collection.CollectionChanged -= OnViewModelCollectionChanged;
+                collection.CollectionChanged += OnViewModelCollectionChanged;
+            }
 
             // The initial copy runs under the guard so that the selector's resulting
             // SelectionChanged does not write back into the view-model list.

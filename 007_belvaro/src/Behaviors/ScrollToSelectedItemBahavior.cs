@@ -42,7 +42,10 @@ namespace belvaro.Behaviors
             // corner is tested. If it lies outside the viewport, the offset moves so the corner
             // sits SCROLL_PADDING pixels from the top or left edge. With VerticalOffset 200, Y 350
             // and ViewportHeight 300, the new offset is 200 + 350 - 10 = 540.
-            Point elemScreenPos = (e.OriginalSource as FrameworkElement).TransformToVisual(AssociatedObject).Transform(new Point(0, 0));
+            // A focused content element such as a Hyperlink is not a visual and is left alone.
+            if (!(e.OriginalSource is FrameworkElement element))
+                return;
+            Point elemScreenPos = element.TransformToVisual(AssociatedObject).Transform(new Point(0, 0));
             if (elemScreenPos.Y < 0 || elemScreenPos.Y > AssociatedObject.ViewportHeight)
                 AssociatedObject.ScrollToVerticalOffset(AssociatedObject.VerticalOffset + elemScreenPos.Y - SCROLL_PADDING);
             if (elemScreenPos.X < 0 || elemScreenPos.X > AssociatedObject.ViewportWidth)

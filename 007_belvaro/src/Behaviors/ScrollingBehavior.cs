@@ -65,7 +65,8 @@ namespace belvaro.Behaviors
                 return;
 
             // An enabled inner ScrollViewer that holds keyboard focus keeps the wheel for itself.
-            var orgScrollViewer = ((FrameworkElement)args.OriginalSource).GetVisualParent<ScrollViewer>();
+            // A content element such as a Run has no visual parent to search from.
+            var orgScrollViewer = (args.OriginalSource as FrameworkElement)?.GetVisualParent<ScrollViewer>();
             if (orgScrollViewer != null &&
                 scroll != orgScrollViewer &&
                 orgScrollViewer.IsEnabled &&

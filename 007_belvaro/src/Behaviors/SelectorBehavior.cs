@@ -204,8 +204,17 @@ namespace belvaro.Behaviors
 
             private void SourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
             {
-                // For a Reset action both OldItems and NewItems are null, so a Reset changes
-                // nothing here.
+                // A Reset carries neither OldItems nor NewItems, so the selection is rebuilt from
+                // the collection.
+                if (e.Action == NotifyCollectionChangedAction.Reset)
+                {
+                    var items = this._collection.Cast<object>().ToArray();
+                    this.SelectorSelectedItems.Clear();
+                    foreach (object item in items)
+                        this.SelectorSelectedItems.Add(item);
+                    return;
+                }
+
                 foreach (object item in e.OldItems ?? new object[0])
                 {
                     // Each change to SelectedItems raises SelectionChanged, which feeds back into
@@ -228,6 +237,12 @@ namespace belvaro.Behaviors
 
             private void SelectorSelectionChanged(object sender, SelectionChangedEventArgs e)
             {
+                // SelectionChanged bubbles: a selector nested in an item template is not this one.
+                if (e.OriginalSource != this._selector)
+                {
+                    return;
+                }
+
                 // Removals are applied before additions, so an item that is both removed and added
                 // ends up present.
                 this.SelectorSelectionChanged(e.RemovedItems, e.AddedItems);

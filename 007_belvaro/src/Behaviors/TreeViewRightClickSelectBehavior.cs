@@ -48,7 +48,8 @@ namespace belvaro.Behaviors
         e.OriginalSource as FrameworkElement);
       if (item != null)
       {
-        if (HandleEmptyContextMenu)
+        // Only an item without its own menu needs the handler, which then removes itself.
+        if (HandleEmptyContextMenu && item.ContextMenu == null)
         {
           item.ContextMenuOpening += OnTreeViewItemContextMenuOpening;
           _handlersCount++;

@@ -160,6 +160,9 @@ namespace belvaro.Controls
                 // Refresh does nothing until OnApplyTemplate has found PART_HeaderGrid. A grid set
                 // before the template is applied gets drawn from OnApplyTemplate instead.
                 Refresh();
+                // A grid that is loaded already raises no Loaded for its scroll viewer to be found.
+                if (newValue.IsLoaded)
+                    FindAndSubscribeToScrollViewer();
             }
         }
 
@@ -841,13 +844,13 @@ namespace belvaro.Controls
                 return;
 
             _targetIsBorder = false;
+            // Read before TryApplyVisualEffects sets the drag thickness, for ResetTarget to put back.
+            var originalThickness = (element as Border)?.BorderThickness ?? default;
 
             if (TryApplyVisualEffects(element, out var border))
             {
                 _targetIsBorder = true;
-                // The original thickness is read after TryApplyVisualEffects has already set the
-                // drag thickness. ResetTarget therefore puts back that value.
-                _targetOriginalBorderThickness = border.BorderThickness;
+                _targetOriginalBorderThickness = originalThickness;
             }
         }
 
@@ -857,6 +860,8 @@ namespace belvaro.Controls
                 return;
 
             _sourceIsBorder = false;
+            // Read before TryApplyVisualEffects sets the drag thickness, for ResetSource to put back.
+            var originalThickness = (element as Border)?.BorderThickness ?? default;
 
             if (TryApplyVisualEffects(element, out var border))
             {
@@ -864,7 +869,7 @@ namespace belvaro.Controls
                 // The opacity is read after the visual effects are applied but before the opacity
                 // is lowered, so it still holds the value before the drag.
                 _sourceOriginalOpacity = border.Opacity;
-                _sourceOriginalBorderThickness = border.BorderThickness;
+                _sourceOriginalBorderThickness = originalThickness;
             }
 
             element.Opacity = DRAGGING_HEADER_OPACITY;
@@ -1005,7 +1010,7 @@ namespace belvaro.Controls
             
             // The group order is read from runs of adjacent columns. This relies on groups being
             // contiguous, which CanMoveColumn enforces.
-            string lastGroup = string.Empty;
+            string lastGroup = null;
             foreach (var c in orderedColumns)
             {
                 var currentGroup = GetGroupName(c);
