@@ -86,6 +86,21 @@ namespace Pilot.Tests.Libraries
             return Encoding.ASCII.GetString(answer, 0, n);
         }
 
+        /// <summary>
+        /// A peer on the port sends "ping" and gets "PING" back through the program's TCP_READ and
+        /// TCP_WRITE.
+        /// </summary>
+        static void PingIsAnswered(int port, TCP_READ read, TCP_WRITE write)
+        {
+            using (var peer = new TcpClient("127.0.0.1", port) { ReceiveTimeout = 10000 })
+            {
+                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
+                string got = null;
+                StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
+                Assert.Equal("PING", ReadExactly(peer, 4));
+            }
+        }
+
         [Fact]
         public void ServerAnswersEachRequestOfAConnectionThroughTcpReadAndTcpWrite()
         {
@@ -132,13 +147,7 @@ namespace Pilot.Tests.Libraries
             var secondServer = StartServer(second, out _, out _);
             Assert.NotEqual(firstServer.ID, secondServer.ID);
             read.ID = write.ID = secondServer.ID;
-            using (var peer = new TcpClient("127.0.0.1", second) { ReceiveTimeout = 5000 })
-            {
-                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
-                string got = null;
-                StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
-                Assert.Equal("PING", ReadExactly(peer, 4));
-            }
+            PingIsAnswered(second, read, write);
         }
 
         [Fact]
@@ -147,14 +156,7 @@ namespace Pilot.Tests.Libraries
             var port = FreePort();
             StartServer(port, out _, out _).__Destroy();
             StartServer(port, out var read, out var write);
-            using (var peer = new TcpClient("127.0.0.1", port))
-            {
-                peer.ReceiveTimeout = 10000;
-                peer.GetStream().Write(Encoding.ASCII.GetBytes("ping"), 0, 4);
-                string got = null;
-                StepUntil(() => got != null, () => got = Answer(read, write, r => r.ToUpper()));
-                Assert.Equal("PING", ReadExactly(peer, 4));
-            }
+            PingIsAnswered(port, read, write);
         }
 
         [Fact]
