@@ -1,4 +1,3 @@
-using System.ComponentModel.Design;
 using System.Net;
 using System.Net.Sockets;
 using PILOT_RT;

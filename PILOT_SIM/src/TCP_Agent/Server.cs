@@ -1,7 +1,6 @@
 using PilotProtoLib;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.Design;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
