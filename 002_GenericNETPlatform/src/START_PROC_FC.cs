@@ -14,10 +14,10 @@ namespace Generic_NET_Platform
         {
             if (!EN)
                 return 0;
-            String ComDvc = StringHelper.GetParam(ref CMD, "CMD");
-            String Parametrs = StringHelper.GetParam(ref ARG, "ARG");
+            String command = StringHelper.GetParam(ref CMD, "CMD");
+            String arguments = StringHelper.GetParam(ref ARG, "ARG");
             String Out = String.Empty;
-            return __Process(ComDvc, Parametrs, ref Out);
+            return __Process(command, arguments, ref Out);
         }
 
         public static Int32 __Process(

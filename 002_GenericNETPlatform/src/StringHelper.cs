@@ -10,8 +10,7 @@ namespace Generic_NET_Platform
         {
             if (array is T)
             {
-                T result = (T)array;
-                return result;
+                return (T)array;
             }
             throw new NotImplementedException(string.Format("CastTo<{0}>(object {1})", typeof(T), (array != null) ? array.GetType() : null));
         }
@@ -27,8 +26,7 @@ namespace Generic_NET_Platform
                 {
                     len++;
                 }
-                string s = Marshal.PtrToStringAnsi((IntPtr)pChars, len);
-                return s;
+                return Marshal.PtrToStringAnsi((IntPtr)pChars, len);
             }
         }
 
