@@ -30,8 +30,7 @@ namespace Module.Output.Converters
             }
             else if (value is string)
             {
-                if (long.TryParse((string) value, out long number1))
-                    number = number1;
+                long.TryParse((string) value, out number);
             }
 
             // A negative number gives a negative remainder and an out-of-range index. For example,

@@ -14,14 +14,9 @@ namespace Module.Output.Helpers
 
     public static class LogFileManager
     {
-        /// <summary>
-        /// Must stay equal to the matching PILOT_FILENAME or SCL_EXPRESS_FILENAME constant.
-        /// </summary>
-        public static readonly string FileName = PilotEnvironment.IsPilot() ? "sybenor_pilot_outputs" : "sybenor_sclexpress_outputs";
+        public static readonly string FileName = PilotEnvironment.IsPilot() ? PILOT_FILENAME : SCL_EXPRESS_FILENAME;
 
-        private static readonly string _fileLogo = PilotEnvironment.IsPilot() ? 
-            "    ____  ______    ____  ______ \r\n   / __ \\/  _/ /   / __ \\/_  __/ \r\n  / /_/ // // /   / / / / / /\r\n / ____// // /___/ /_/ / / /  \r\n/_/   /___/_____/\\____/ /_/   \r\n                            " 
-          : "   _____ ________       _______  __ ____  ____  ________________\r\n  / ___// ____/ /      / ____/ |/ // __ \\/ __ \\/ ____/ ___/ ___/\r\n  \\__ \\/ /   / /      / __/  |   // /_/ / /_/ / __/  \\__ \\\\__ \\ \r\n ___/ / /___/ /___   / /___ /   |/ ____/ _, _/ /___ ___/ /__/ / \r\n/____/\\____/_____/  /_____//_/|_/_/   /_/ |_/_____//____/____/  \r\n                                                               ";
+        private static readonly string _fileLogo = PilotEnvironment.IsPilot() ? Logo.LOGO_PILOT : Logo.LOGO_SCLE;
         
         public const string EXTENSION = ".log";
         public static readonly string DefaultDirectory = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
@@ -30,8 +25,8 @@ namespace Module.Output.Helpers
         /// ParseFile splits sessions on this line, so it has to appear only at session starts; the
         /// summary uses the '-' line.
         /// </summary>
-        private static readonly string _sessionDelimiter = new string('═', 95);
-        private static readonly string _sessionEntriesDelimiter = new string('-', 95);
+        private static readonly string _sessionDelimiter = new string('═', DELIMITER_LENGTH);
+        private static readonly string _sessionEntriesDelimiter = new string('-', DELIMITER_LENGTH);
         private const string PILOT_FILENAME = "sybenor_pilot_outputs";
         private const string SCL_EXPRESS_FILENAME = "sybenor_sclexpress_outputs";
 
@@ -211,7 +206,7 @@ namespace Module.Output.Helpers
             // Each match runs from one delimiter, non-greedily, up to the next delimiter or the
             // end of text; the logo before the first delimiter is not matched.
             Regex r = new Regex(string.Format(@"{0}[\s\S]+?(?={0}|$)", Regex.Escape(_sessionDelimiter)));
-            results = r.Matches(content).Cast<Match>().Select(x => x.Value.ToString()).ToList();
+            results = r.Matches(content).Cast<Match>().Select(x => x.Value).ToList();
             return results;
         }
 

@@ -33,7 +33,7 @@ namespace Module.Output.Settings
 
             saveFileService.Title = Resources.SelectFolder;
             saveFileService.AddExtension = true;
-            saveFileService.Filter = string.Format(Resources.TextDocFileDesc, ".log");
+            saveFileService.Filter = string.Format(Resources.TextDocFileDesc, LogFileManager.EXTENSION);
             // A file dialog stands in for a folder picker; only the directory of the chosen file
             // is kept.
             saveFileService.FileName = FileName;

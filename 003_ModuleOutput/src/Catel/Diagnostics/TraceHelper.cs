@@ -4,7 +4,7 @@ using Catel.MVVM;
 
 namespace Catel.Diagnostics
 {
-    public static class TraceHelper
+    public static partial class TraceHelper
     {
         /// <summary>
         /// Critical and Error both map to TraceLevel.Error, so the two cannot be told apart after

@@ -5,12 +5,12 @@ namespace Catel.Diagnostics
     using System.Collections.Generic;
     using System.Diagnostics;
 
-    public static class TraceHelper2
+    public static partial class TraceHelper
     {
         /// <summary>
         /// LogEvent.Debug maps to Verbose; the other members keep their matching level names.
         /// </summary>
-        private static readonly Dictionary<LogEvent, TraceLevel> TraceLevels =
+        private static readonly Dictionary<LogEvent, TraceLevel> LogEventTraceLevels =
                 new Dictionary<LogEvent, TraceLevel>
                {
                     {LogEvent.Error, TraceLevel.Error},
@@ -21,9 +21,9 @@ namespace Catel.Diagnostics
 
         public static TraceLevel ConvertLogEventToTraceLevel(LogEvent eventType)
         {
-            if (TraceLevels.ContainsKey(eventType))
+            if (LogEventTraceLevels.ContainsKey(eventType))
             {
-                return TraceLevels[eventType];
+                return LogEventTraceLevels[eventType];
             }
             else
             {
