@@ -686,13 +686,13 @@ namespace belvaro.Controls
 
             if (e.LeftButton == MouseButtonState.Pressed)
             {
-                HandleMousePressure(e.GetPosition(_headerGrid));
+                HandleMouseDrag(e.GetPosition(_headerGrid));
             }
         }
 
         private void OnHeaderMouseUp(object sender, MouseButtonEventArgs e)
         {
-            // During a real drag, HandleMousePressure cleans up after DoDragDrop returns.
+            // During a real drag, HandleMouseDrag cleans up after DoDragDrop returns.
             // Resetting here as well would clear the state too early.
             if (_isDragging)
                 return;
@@ -718,7 +718,7 @@ namespace belvaro.Controls
             }
 
             // The source group comes from the drag data, not from _draggingGroupName. Both are set
-            // from the same value in HandleMousePressure.
+            // from the same value in HandleMouseDrag.
             var sourceName = e.Data.GetData(DataGridColumnExtensions.GroupNameProperty.Name).ToString();
 
             if (string.IsNullOrEmpty(sourceName))
@@ -889,7 +889,7 @@ namespace belvaro.Controls
             return true;
         }
 
-        private void HandleMousePressure(Point position)
+        private void HandleMouseDrag(Point position)
         {
             // The pointer has to move at least DRAG_THRESHOLD device-independent pixels from the
             // press point. This stops a plain click from starting a swap.
@@ -1036,7 +1036,6 @@ namespace belvaro.Controls
             groupOrder[targetIndex] = temp;
  
             // Переназначаем DisplayIndex колонкам.
-            int newIndex = 0;
             var allNewColumns = new List<DataGridColumn>();
             foreach (var group in groupOrder)
             {
