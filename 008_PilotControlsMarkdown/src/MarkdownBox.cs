@@ -77,9 +77,8 @@ namespace Pilot.Controls.Markdown
 		{
 			var m = (MarkdownBox)d;
 			m.Clean();
-			if (e.NewValue is Uri)
+			if (e.NewValue is Uri uri)
 			{
-				var uri = (Uri)e.NewValue;
 				if (uri.IsAbsoluteUri)
 				{
 					await m.LoadFileFromAsync(uri);
@@ -89,9 +88,9 @@ namespace Pilot.Controls.Markdown
 					await m.LoadResourceFromAsync(uri);
 				}
 			}
-			else if (e.NewValue is string)
+			else if (e.NewValue is string text)
 			{
-				await m.LoadTextFromAsync((string)e.NewValue);
+				await m.LoadTextFromAsync(text);
 			}
 			else if (e.NewValue != null)
 			{
@@ -164,8 +163,7 @@ namespace Pilot.Controls.Markdown
 				{
 					using (var reader = new StreamReader(stream))
 					{
-						var text = await reader.ReadToEndAsync();
-						Text = text;
+						Text = await reader.ReadToEndAsync();
 						// The file's folder becomes the asset root before the transform, so the
 						// document's relative images and links resolve from it.
 						_engine.AssetPathRoot = CurrentDirectory = Path.GetDirectoryName(path);
@@ -221,8 +219,7 @@ namespace Pilot.Controls.Markdown
 				{
 					using (var reader = new StreamReader(stream))
 					{
-						var text = await reader.ReadToEndAsync();
-						Text = text;
+						Text = await reader.ReadToEndAsync();
 						// A resource has no folder of its own, so relative links and assets fall
 						// back to the process working directory.
 						_engine.AssetPathRoot = CurrentDirectory = Environment.CurrentDirectory;
