@@ -87,7 +87,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;
@@ -197,7 +197,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;
@@ -254,14 +254,14 @@ namespace PilotProtoLib
             int count = 0, n = 0;
             using (Stream fs = new MemoryStream(data))
             {
-                int spliter = buf.Length;
-                while (total > 0 && (count = fs.Read(buf, 0, spliter)) > 0)
+                int chunkSize = buf.Length;
+                while (total > 0 && (count = fs.Read(buf, 0, chunkSize)) > 0)
                 {
                     netStream.Write(buf, 0, count);
                     total -= count;
                     n += count;
-                    if (total < spliter)
-                        spliter = total;
+                    if (total < chunkSize)
+                        chunkSize = total;
                 }
             }
 
@@ -274,7 +274,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;
@@ -367,7 +367,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;
@@ -447,7 +447,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;
@@ -602,7 +602,7 @@ namespace PilotProtoLib
                         {
                             Uid = (uint) ClientUid,
                             Cmd = 0xAA00u,
-                            Action = 0xAA02u
+                            Action = (uint)MyCmdAction.DAEMON_CONTROL_STOP
                         }
                         ;
                     break;
@@ -611,7 +611,7 @@ namespace PilotProtoLib
                         {
                             Uid = (uint) ClientUid,
                             Cmd = 0xAA00u,
-                            Action = 0xAA01u
+                            Action = (uint)MyCmdAction.DAEMON_CONTROL_START
                         }
                         ;
                     break;
@@ -620,7 +620,7 @@ namespace PilotProtoLib
                         {
                             Uid = (uint) ClientUid,
                             Cmd = 0xAA00u,
-                            Action = 0xAA03u
+                            Action = (uint)MyCmdAction.DAEMON_CONTROL_RESET
                         }
                         ;
                     break;
@@ -636,7 +636,7 @@ namespace PilotProtoLib
             MemoryReader reader2 = new MemoryReader(netStream);
             var myCmdReply2 = reader2.ReadStruct<MyCmdReply>(out var replyBytes2, out var crcValue2);
             ProtoLog.Write(string.Format("Received {0} bytes '{1}'", replyBytes2.Length, Encoding.Default.GetString(replyBytes2)));
-            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != 0xABBAu)
+            if (myCmdReply2.Uid != cmdData.Uid || myCmdReply2.Reply != cmdData.Cmd || myCmdReply2.Ack != (uint)MyCmdAck.SUCCESS)
             {
                 ProtoLog.Error(string.Format("Reply error! Code=0x{0:X}, Ack=0x{1:X}", myCmdReply2.Reply, myCmdReply2.Ack));
                 return -1;

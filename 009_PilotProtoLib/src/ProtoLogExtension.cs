@@ -4,32 +4,27 @@ namespace PilotProtoLib
     {
         public static void Write(this IProtoLog log, string format, params object[] args)
         {
-            var msg = string.Format(format, args);
-            log.Write(msg);
+            log.Write(string.Format(format, args));
         }
 
         public static void WriteLeft(this IProtoLog log, string format, params object[] args)
         {
-            var msg = string.Format(format, args);
-            log.WriteLeft(msg);
+            log.WriteLeft(string.Format(format, args));
         }
 
         public static void Info(this IProtoLog log, string format, params object[] args)
         {
-            var msg = string.Format(format, args);
-            log.Info(msg);
+            log.Info(string.Format(format, args));
         }
 
         public static void Warning(this IProtoLog log, string format, params object[] args)
         {
-            var msg = string.Format(format, args);
-            log.Warning(msg);
+            log.Warning(string.Format(format, args));
         }
 
         public static void Error(this IProtoLog log, string format, params object[] args)
         {
-            var msg = string.Format(format, args);
-            log.Error(msg);
+            log.Error(string.Format(format, args));
         }
     }
 }
