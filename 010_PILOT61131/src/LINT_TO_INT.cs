@@ -12,8 +12,7 @@ namespace PILOT_61131
         /// </summary>
         public static short __Process([VAR_INPUT("LINT"), NameVisible(false)] long IN)
         {
-            short result = (short)IN;
-            return result;
+            return (short)IN;
         }
 
         /// <summary>

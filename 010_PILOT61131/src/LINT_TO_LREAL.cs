@@ -11,8 +11,7 @@ namespace PILOT_61131
 		/// </summary>
 		public static double __Process([VAR_INPUT("LINT"), NameVisible(false)] long IN)
 		{
-			double result = (double)IN;
-			return result;
+			return (double)IN;
 		}
 
 		public static bool __Process_ENO(out double OUT, [VAR_INPUT("LINT"), NameVisible(false)] long IN)

@@ -11,8 +11,7 @@ namespace PILOT_61131
         /// </summary>
         public static ulong __Process([VAR_INPUT("LINT"), NameVisible(false)] long IN)
         {
-            ulong result = (ulong)IN;
-            return result;
+            return (ulong)IN;
         }
         public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("LINT"), NameVisible(false)] long IN)
         {

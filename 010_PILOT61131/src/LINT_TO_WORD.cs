@@ -11,8 +11,7 @@ namespace PILOT_61131
         /// </summary>
         public static ushort __Process([VAR_INPUT("LINT"), NameVisible(false)] long IN)
         {
-            ushort result = (ushort)IN;
-            return result;
+            return (ushort)IN;
         }
 
         public static bool __Process_ENO(out ushort OUT, [VAR_INPUT("LINT"), NameVisible(false)] long IN)

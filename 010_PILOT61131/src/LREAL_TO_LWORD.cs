@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static ulong __Process([VAR_INPUT("LREAL"), NameVisible(false)] double IN)
 		{
 			// Rounds half away from zero before converting to the 64-bit bit string.
-			ulong result = (ulong)((IN > 0) ? IN + 0.5d : IN - 0.5d);
-			return result;
+			return (ulong)((IN > 0) ? IN + 0.5d : IN - 0.5d);
 		}
 
 		public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("LREAL"), NameVisible(false)] double IN)

@@ -8,8 +8,7 @@ namespace PILOT_61131
         public static double __Process([VAR_INPUT("LWORD"), NameVisible(false)] ulong IN)
         {
             // Values beyond the double's precision are rounded to the nearest representable value.
-            double result = (double)IN;
-            return result;
+            return (double)IN;
         }
 
         public static bool __Process_ENO(out double OUT, [VAR_INPUT("LWORD"), NameVisible(false)] ulong IN)

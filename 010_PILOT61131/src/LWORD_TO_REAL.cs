@@ -8,8 +8,7 @@ namespace PILOT_61131
         public static float __Process([VAR_INPUT("LWORD"), NameVisible(false)] ulong IN)
         {
             // Large values lose low digits to float rounding.
-            float result = (float)IN;
-            return result;
+            return (float)IN;
         }
 
         public static bool __Process_ENO(out float OUT, [VAR_INPUT("LWORD"), NameVisible(false)] ulong IN)

@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static byte __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero in single precision: 1.5f becomes 2.
-			byte result = (byte)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (byte)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out byte OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -8,8 +8,7 @@ namespace PILOT_61131
 		public static int __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero in single precision, then truncates toward zero.
-			int result = (int)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (int)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out int OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

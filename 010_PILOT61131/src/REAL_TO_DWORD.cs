@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static uint __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero before the truncating cast.
-			uint result = (uint)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (uint)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out uint OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -10,8 +10,7 @@ namespace PILOT_61131
 		public static short __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero: -3.5f becomes -4.
-			short result = (short)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (short)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out short OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static long __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero in single precision.
-			long result = (long)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (long)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out long OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

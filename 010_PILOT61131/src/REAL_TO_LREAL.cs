@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static double __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Widening from float to double keeps the value exactly.
-			double result = (double)IN;
-			return result;
+			return (double)IN;
 		}
 
 		public static bool __Process_ENO(out double OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

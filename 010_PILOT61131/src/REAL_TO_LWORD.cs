@@ -8,8 +8,7 @@ namespace PILOT_61131
 		public static ulong __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero before converting to the 64-bit bit string.
-			ulong result = (ulong)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (ulong)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out ulong OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -9,8 +9,7 @@ namespace PILOT_61131
 		public static sbyte __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero: 126.5f becomes 127.
-			sbyte result = (sbyte)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
-			return result;
+			return (sbyte)((IN > 0) ? (IN + 0.5f) : (IN - 0.5f));
 		}
 
 		public static bool __Process_ENO(out sbyte OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -8,8 +8,7 @@ namespace PILOT_61131
 		public static uint __Process([VAR_INPUT("REAL"), NameVisible(false)] float IN)
 		{
 			// Rounds half away from zero before the truncating cast.
-			uint result = (IN > 0) ? (uint)(IN + 0.5f) : (uint)(IN - 0.5f);
-			return result;
+			return (IN > 0) ? (uint)(IN + 0.5f) : (uint)(IN - 0.5f);
 		}
 
 		public static bool __Process_ENO(out uint OUT, [VAR_INPUT("REAL"), NameVisible(false)] float IN)

@@ -1,3 +1,0 @@
-namespace PILOT_61131
-{
-}
