@@ -80,76 +80,76 @@ namespace PILOT_ELC_LIB
             // two previous cycles.
             XD2 = XD1;
             XD1 = XD;
-            float num;
+            float diff;
             if (REMOTE)
             {
-                num = SPR;
+                diff = SPR;
             }
             else
             {
-                num = SPL;
+                diff = SPL;
             }
 
-            num -= X;
-            XD = num;
-            float num2;
+            diff -= X;
+            XD = diff;
+            float output;
             if (INTLCK)
             {
-                num2 = INTLCKV;
+                output = INTLCKV;
             }
             else if (!AUTO)
             {
-                num2 = Yman;
+                output = Yman;
             }
             else if (D1 != 0f)
             {
-                num2 = D1 * num;
-                // num becomes e - e1 for the proportional increment; the derivative step below
+                output = D1 * diff;
+                // diff becomes e - e1 for the proportional increment; the derivative step below
                 // turns it into e - 2*e1 + e2.
-                num -= XD1;
-                num2 += D0 * num;
+                diff -= XD1;
+                output += D0 * diff;
                 if (D2 != 0f)
                 {
-                    num -= XD1;
-                    num += XD2;
-                    num2 += D2 * num;
+                    diff -= XD1;
+                    diff += XD2;
+                    output += D2 * diff;
                 }
                 if (DIRECTN)
                 {
                     // Adding the increment to Yout makes the output a running sum, so clamping to
                     // LOW and HIGH below also acts as anti-windup.
-                    num2 = Yout - num2;
+                    output = Yout - output;
                 }
                 else
                 {
-                    num2 = Yout + num2;
+                    output = Yout + output;
                 }
             }
             else
             {
                 // Positional form: with no integral term the output is computed fresh each cycle
                 // from the current error.
-                num2 = D0 * num;
+                output = D0 * diff;
                 if (D2 != 0f)
                 {
-                    num -= XD1;
-                    num2 += D2 * num;
+                    diff -= XD1;
+                    output += D2 * diff;
                 }
                 if (DIRECTN)
                 {
-                    num2 = -num2;
+                    output = -output;
                 }
             }
-            if (num2 < LOW)
+            if (output < LOW)
             {
-                num2 = LOW;
+                output = LOW;
             }
-            if (num2 > HIGH)
+            if (output > HIGH)
             {
-                num2 = HIGH;
+                output = HIGH;
             }
-            Yout = num2;
-            O_Yout = num2;
+            Yout = output;
+            O_Yout = output;
             // In manual, the clamped output is written back to Yman so the stored manual value
             // never lies outside LOW and HIGH.
             if (!AUTO)

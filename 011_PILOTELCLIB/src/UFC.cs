@@ -224,10 +224,9 @@ namespace PILOT_ELC_LIB
                 S += SMS[i];
             }
 
-            float temp = (float)Math.Sqrt(C * C + S * S);
             // 0.083333336 is 2/24, scaling the correlation sums to a peak amplitude. H is a
             // further gain, set to 1 by __Init.
-            A = temp * 0.083333336f * H;
+            A = (float)Math.Sqrt(C * C + S * S) * 0.083333336f * H;
             // HarmNum must stay below 24, or a single subtraction of 24 would not bring the index
             // back into the table.
             CosCnt += HarmNum;
