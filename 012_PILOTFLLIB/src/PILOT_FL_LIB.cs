@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using System.Xml.XPath;
 
 namespace PILOT_FL_LIB
 {
@@ -46,7 +45,7 @@ namespace PILOT_FL_LIB
             /// Only the first segment is declared; segments beyond S1 lie in the reserved bytes at
             /// offsets 8*k for k from LB to UB, because a TW_SEGMENT is two 4-byte floats.
             /// </summary>
-            [FieldOffset(8 * 0)]
+            [FieldOffset(8 * LB)]
             public TW_SEGMENT S1;
         }
         /// <summary>Параметры подстанций</summary>
