@@ -39,13 +39,13 @@ namespace PILOT_MT_LIB
         /// Dereferences every element without a null check, so the array passed in must be fully
         /// populated.
         /// </summary>
-        public static TCPServer Help_find_id(HandleTableItem[] inst2, int id)
+        public static TCPServer Help_find_id(HandleTableItem[] table, int id)
         {
-            for (int i = 0; i < inst2.Length; i++)
+            for (int i = 0; i < table.Length; i++)
             {
-                if (inst2[i].key == id)
+                if (table[i].key == id)
                 {
-                    return inst2[i].value;
+                    return table[i].value;
                 }
             }
             return null;
@@ -94,15 +94,15 @@ namespace PILOT_MT_LIB
         /// Overwrites the first slot whose key is in 1001..9999 instead of an empty slot; 0 means
         /// no such slot was found.
         /// </summary>
-        public static int Help_set_id (HandleTableItem [] inst2, int id, TCPServer value)
+        public static int Help_set_id (HandleTableItem [] table, int id, TCPServer value)
         {
 
-            for(int i = 0; i < inst2.Length; i++)
+            for(int i = 0; i < table.Length; i++)
             {
-                if( inst2[i].key > 1000 && inst2[i].key < 10000 )
+                if( table[i].key > 1000 && table[i].key < 10000 )
                 {
-                    inst2[i].key = id;
-                    inst2[i].value = value;
+                    table[i].key = id;
+                    table[i].value = value;
                     return id;
                 }
             }
@@ -407,8 +407,7 @@ namespace PILOT_MT_LIB
         public static int queueIncr(Queue queue, int i)
         {
             // Wraps the index, e.g. with length 3: 2 -> 0.
-            var o = (i + 1) % (queue.length);
-            return o;
+            return (i + 1) % (queue.length);
         }
         public static bool queueIsFull(Queue queue)
         {
@@ -452,7 +451,7 @@ namespace PILOT_MT_LIB
             // Releases a permit even when the push was dropped because the queue was full.
             try
             {
-                int i = queue.items.Release();
+                queue.items.Release();
             }
             catch (Exception e)
             {
@@ -517,7 +516,7 @@ namespace PILOT_MT_LIB
     public class QueueItem
     {
         public QueueItem left = null;
-        public QueueItem rigth = null;
+        public QueueItem right = null;
 
         public int length;
         /// <summary>

@@ -16,8 +16,7 @@ namespace PILOT_MT_LIB
             {
                 int pos = 0;
                 for (; pos < array.Length && array[pos] != 0; pos++) ;
-                String str = Marshal.PtrToStringAnsi((IntPtr)ptrBuff, pos);
-                return str;
+                return Marshal.PtrToStringAnsi((IntPtr)ptrBuff, pos);
             }
         }
     }

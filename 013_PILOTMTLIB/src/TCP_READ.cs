@@ -67,7 +67,6 @@ namespace PILOT_MT_LIB
                 {
                     // Set before the lookup; a call that succeeds clears it.
                     ERROR = 1;
-                    var inst2 = HandleTable.handletypeMT;
                     server = HandleTable.Help_find_id(ID);
                     _private.server = server;
                     _private.id = ID;

@@ -74,15 +74,14 @@ namespace PILOT_MT_LIB
     {
       TCP_SERVER_Private tcp = this._private;
       TCPServer server = tcp.server;
-      var handletable = HandleTable.handletypeMT;
 
-      int md = HandleTable.Help_get_id();
+      int id = HandleTable.Help_get_id();
 
-      if (HandleTable.Help_set_id(md, server) != md)
+      if (HandleTable.Help_set_id(id, server) != id)
       {
         return;
       }
-      this.ID = md;
+      this.ID = id;
 
       tcp.KeyECHO = this.KEY_ECHO;
       this.Handling(server);
@@ -92,7 +91,7 @@ namespace PILOT_MT_LIB
 
     private void Handling(TCPServer server)
     {
-      System.Threading.Semaphore wait2 = new System.Threading.Semaphore(1, 1);
+      System.Threading.Semaphore acceptSlot = new System.Threading.Semaphore(1, 1);
       server.listenSocket = server.GetListenSocket();
       System.Net.Sockets.Socket listenSocket = server.listenSocket;
 
@@ -103,9 +102,9 @@ namespace PILOT_MT_LIB
         {
           try
           {
-            wait2.WaitOne();
+            acceptSlot.WaitOne();
             System.Net.Sockets.Socket clientSocket = listenSocket.Accept();
-            System.Net.IPEndPoint client = (System.Net.IPEndPoint)(object)clientSocket.RemoteEndPoint;
+            System.Net.IPEndPoint client = (System.Net.IPEndPoint)clientSocket.RemoteEndPoint;
             Trace.WriteLine(string.Format("[{0}] Connected to client with {1}:{2}\n", clientSocket.Handle.ToInt32(), client.Address, client.Port));
 
             if (clientSocket != null)
@@ -120,7 +119,7 @@ namespace PILOT_MT_LIB
               {
                 System.Threading.Thread thwaitend_Echo = new System.Threading.Thread((object _) =>
                 {
-                  this.Function(clientSocket, wait2);
+                  this.Echo(clientSocket, acceptSlot);
                 }
                 );
                 thwaitend_Echo.Start();
@@ -129,12 +128,12 @@ namespace PILOT_MT_LIB
               {
                 System.Threading.Thread thwaitend_receive = new System.Threading.Thread((object _) =>
                 {
-                  this.ClientConnectionFunctionR(clientSocket, this._private, wait2);
+                  this.ClientConnectionFunctionR(clientSocket, this._private, acceptSlot);
                 }
                 );
                 System.Threading.Thread thwaitend_Send = new System.Threading.Thread((object _) =>
                 {
-                  this.ClientConnectionFunctionS(clientSocket, this._private, wait2);
+                  this.ClientConnectionFunctionS(clientSocket, this._private, acceptSlot);
                 }
                 );
                 thwaitend_receive.Start();
@@ -154,18 +153,18 @@ namespace PILOT_MT_LIB
     }
 
 
-    private void Function(object obj, System.Threading.Semaphore wait2)
+    private void Echo(object obj, System.Threading.Semaphore acceptSlot)
     {
-      System.Net.Sockets.Socket GetSocket = obj as System.Net.Sockets.Socket;
+      System.Net.Sockets.Socket socket = obj as System.Net.Sockets.Socket;
       int readBufferLen = 0;
       byte[] readBuffer = new byte[512];
-      int Handle = GetSocket.Handle.ToInt32();
+      int Handle = socket.Handle.ToInt32();
       int sendBufferLen = 0;
       while (true)
       {
         try
         {
-          readBufferLen = GetSocket.Receive(readBuffer, 32, System.Net.Sockets.SocketFlags.None);
+          readBufferLen = socket.Receive(readBuffer, 32, System.Net.Sockets.SocketFlags.None);
         }
         catch (Exception e)
         {
@@ -178,7 +177,7 @@ namespace PILOT_MT_LIB
         {
           try
           {
-            sendBufferLen = GetSocket.Send(readBuffer, 0, readBufferLen, System.Net.Sockets.SocketFlags.None);
+            sendBufferLen = socket.Send(readBuffer, 0, readBufferLen, System.Net.Sockets.SocketFlags.None);
             Trace.WriteLine(string.Format("[{0}] Bytes Receive: {1}\n", Handle, sendBufferLen));
           }
           catch (Exception e)
@@ -189,19 +188,19 @@ namespace PILOT_MT_LIB
         }
         else
         {
-          if (GetSocket.Connected)//Check is work?
+          if (socket.Connected)//Check is work?
           {
-            TCPServer.Close(GetSocket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);
+            TCPServer.Close(socket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both, false);
           }
           break;
         }
       }
-      GetSocket.Close();
-      wait2.Release();
+      socket.Close();
+      acceptSlot.Release();
     }
 
 
-    private unsafe void ClientConnectionFunctionR(System.Net.Sockets.Socket clientSocket, TCP_SERVER_Private priv, System.Threading.Semaphore wait2)
+    private unsafe void ClientConnectionFunctionR(System.Net.Sockets.Socket clientSocket, TCP_SERVER_Private priv, System.Threading.Semaphore acceptSlot)
     {
       int receivedByteCount = 0;
       byte[] clientBuffer = new byte[128]; ;
@@ -246,11 +245,11 @@ namespace PILOT_MT_LIB
       clientSocket.Close();
       // Wakes the send side, which ends once it finds the connection closed.
       this._private.wait.Release();
-      wait2.Release();
+      acceptSlot.Release();
     }
 
 
-    private unsafe void ClientConnectionFunctionS(System.Net.Sockets.Socket clientSocket, TCP_SERVER_Private priv, System.Threading.Semaphore wait2)
+    private unsafe void ClientConnectionFunctionS(System.Net.Sockets.Socket clientSocket, TCP_SERVER_Private priv, System.Threading.Semaphore acceptSlot)
     {
       int Handle = clientSocket.Handle.ToInt32();
       byte[] clientBuffer = new byte[128];

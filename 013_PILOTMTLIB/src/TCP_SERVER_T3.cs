@@ -159,27 +159,27 @@ namespace PILOT_MT_LIB
 
               TCPServer.ConfigureSocket(clientSocket);
 
-              System.Net.IPEndPoint clinet = (System.Net.IPEndPoint)(object)clientSocket.RemoteEndPoint;
-              Trace.WriteLine(string.Format("\n[{0}] Connected to client with {1}:{2}\n", clientSocket.Handle.ToInt32(), clinet.Address, clinet.Port));
+              System.Net.IPEndPoint client = (System.Net.IPEndPoint)clientSocket.RemoteEndPoint;
+              Trace.WriteLine(string.Format("\n[{0}] Connected to client with {1}:{2}\n", clientSocket.Handle.ToInt32(), client.Address, client.Port));
 
               this.DONE = true;
               this.ERR = 0;
 
 
-              DataServ temp = new DataServ();
-              temp.sDat = clientSocket;
+              DataServ connection = new DataServ();
+              connection.sDat = clientSocket;
 
-              temp.linkParent = server;
+              connection.linkParent = server;
 
               for (int Index = 0; Index < this.MAX_CLNT; Index++)
               {
                 if (this.CLIENTS[Index] == 0)
                 {
-                  BaseTCP.LinkList.LinkedList_add(temp);//save for Task Close
+                  BaseTCP.LinkList.LinkedList_add(connection);//save for Task Close
                   this._private.cnt++;
 
-                  temp.id = (uint)(BaseTCP.LinkList.LinkedList_size() * 100 + this._private.cnt);
-                  this.CLIENTS[Index] = temp.id;
+                  connection.id = (uint)(BaseTCP.LinkList.LinkedList_size() * 100 + this._private.cnt);
+                  this.CLIENTS[Index] = connection.id;
                   this.N_CLNT++;
                   break;
                 }
