@@ -27,28 +27,20 @@ namespace PILOT_RT
             { typeof(AssemblyFileVersionAttribute), "Version"}
         };
 
-        //harvested resource types; key - resource type, value - resource attribute
         private Dictionary<Type, RESOURCE> resTypes;   //harvested resource types; key - resource type, value - resource attribute
 
-        //harvested task types; key - task type, value - task attribute
         private Dictionary<Type, Pilot.Iec61131.TASK> taskTypes = null;      //harvested task types; key - task type, value - task attribute
 
-        //harvested program types; key - program type, value - program attribute
         private Dictionary<Type, PROGRAM> programTypes = null; //harvested program types; key - program type, value - program attribute
 
-        //harvested function types; key - function type, value - function attribute
         private Dictionary<Type, FUNCTION> functionTypes = null;  //harvested function types; key - function type, value - function attribute
 
-        //harvested FB types; key - FB type, value - FB attribute
         private Dictionary<Type, FUNCTION_BLOCK> functionBlockTypes = null;   //harvested FB types; key - FB type, value - FB attribute
 
-        //harvested I/O driver types; key - driver type, value - driver attribute
         private Dictionary<Type, IODriver> ioDriverTypes = null;      //harvested I/O driver types; key - driver type, value - driver attribute
 
-        //resource instances
         private Dictionary<Type, object> resInstances     = null;  //resource instances
 
-        //runtime tasks information
         private List<RtTaskInfo> taskInfos            = null;  //runtime tasks information
 
 
@@ -206,7 +198,6 @@ namespace PILOT_RT
                 // Adding the same type twice throws, so a second call without StopResources fails.
                 resInstances.Add(resType, instance);
 
-                var atInfo = resType.GetFields().Where(x => x.GetCustomAttribute<AT>() != null ).ToDictionary(x => x, x => x.GetCustomAttribute<AT>());
 
                 
                 var met = resType.GetMethod("RInit");
@@ -317,14 +308,12 @@ namespace PILOT_RT
 
                 var instance = taskInfo.Instance;
                 var type = taskInfo.Type;
-                var fldName = type.GetField("Name");
                 var fldDelay = type.GetField("Delay");
                 var fldUnit = type.GetField("Unit");
                 var fldType = type.GetField("Type");
                 var fldEvent = type.GetField("EventId");
                 var fldPriority = type.GetField("Priority");
                 var fldInterval = type.GetField("Interval");
-                var met = type.GetMethod("Exec");
 
 
                 var ctSrc = new CancellationTokenSource();
@@ -385,14 +374,6 @@ namespace PILOT_RT
                 var instance = taskInfo.Instance;
                 var thr = taskInfo.ThreadObject;
                 var type = taskInfo.Type;
-                var fldName = type.GetField("Name");
-                var fldDelay = type.GetField("Delay");
-                var fldUnit = type.GetField("Unit");
-                var fldType = type.GetField("Type");
-                var fldEvent = type.GetField("EventId");
-                var fldPriority = type.GetField("Priority");
-                var fldInterval = type.GetField("Interval");
-                var met = type.GetMethod("Exec");
 
                 // Cancel alone cannot wake a task blocked on its event; Set releases the wait so
                 // the loop reaches the cancellation check.
@@ -403,9 +384,9 @@ namespace PILOT_RT
                 thr.Join(1000);
                 thr.Abort();
 
-                var met_2 = type.GetMethod("Destroy");
-                if (met_2 != null)
-                    met_2.Invoke(instance, new object[] { });
+                var destroy = type.GetMethod("Destroy");
+                if (destroy != null)
+                    destroy.Invoke(instance, new object[] { });
 
                 Trace.WriteLine("  OK!");
             }
@@ -428,7 +409,6 @@ namespace PILOT_RT
 
             
             var type = taskInstance.GetType();
-            var fldName = type.GetField("Name");
 
 
             Trace.WriteLine(string.Format("  Starting {0} ... ", type.Name));
@@ -445,7 +425,7 @@ namespace PILOT_RT
                     // Checked after the prolog wait so a task woken by StopTasks exits without
                     // running Exec once more.
                     ctSrc.Token.ThrowIfCancellationRequested();
-                    var res = met.Invoke(taskInstance, null); //call
+                    met.Invoke(taskInstance, null); //call
                     rtTask.Cnt++;
 
                     RtTaskInfo.PILOT_TaskEpilog(rtTask);

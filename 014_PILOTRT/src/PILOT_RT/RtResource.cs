@@ -20,14 +20,14 @@ namespace PILOT_RT
         {
             // Returns false for an unknown id instead of creating an event, unlike PILOT_GetEvent.
             if (SysEvtLst.TryGetValue(eventId, out AutoResetEvent moniker))
-                return SysEvtLst[eventId].Set();
+                return moniker.Set();
             return false;
         }
 
         public static bool PILOT_WaitEvent(Int16 eventId)
         {
             if (SysEvtLst.TryGetValue(eventId, out AutoResetEvent moniker))
-                return SysEvtLst[eventId].WaitOne();
+                return moniker.WaitOne();
             return false;
         }
 
