@@ -17,7 +17,7 @@ namespace SCLValidateTool
         public string Desc { get; set; }
         public string TargetNamespace { get; set; }
         public string Path { get; set; }
-        public string ResourseFolder { get; set; }
+        public string ResourceFolder { get; set; }
     }
 
     /// <summary>
@@ -39,8 +39,7 @@ namespace SCLValidateTool
             // The manifest resource name is the folder prefix plus the file name of the requested
             // URI, so every include or import resolves inside the chosen version's folder whatever
             // path the schema gives. A missing resource yields null rather than an exception.
-            var stream = GetType().Assembly.GetManifestResourceStream(resourcePath);
-            return stream;
+            return GetType().Assembly.GetManifestResourceStream(resourcePath);
         }
 
         public override System.Net.ICredentials Credentials
@@ -61,7 +60,7 @@ namespace SCLValidateTool
         static bool attribEna = false;
 
         /// <summary>
-        /// The key is what the user types after the dash in -V. ResourseFolder is the prefix of the
+        /// The key is what the user types after the dash in -V. ResourceFolder is the prefix of the
         /// embedded resource names that the resolver uses.
         /// </summary>
         static List<SchemaInfo> xsdInfos = new List<SchemaInfo>
@@ -70,35 +69,35 @@ namespace SCLValidateTool
                     {
                         Key = "V10",
                         TargetNamespace = "http://www.iec.ch/61850/2003/SCL",
-                        ResourseFolder = "SCLValidateTool.XSD.SCL_v10",
+                        ResourceFolder = "SCLValidateTool.XSD.SCL_v10",
                         Path = "/SCLValidateTool;component/XSD/SCL_v10/SCL.xsd"
                     },
                 new SchemaInfo
                     {
                         Key = "V14",
                         TargetNamespace = "http://www.iec.ch/61850/2003/SCL",
-                        ResourseFolder = "SCLValidateTool.XSD.SCL_v14",
+                        ResourceFolder = "SCLValidateTool.XSD.SCL_v14",
                         Path = "/SCLValidateTool;component/XSD/SCL_v14/SCL.xsd"
                     },
                 new SchemaInfo
                     {
                         Key = "V20",
                         TargetNamespace = "http://www.iec.ch/61850/2003/SCL",
-                        ResourseFolder = "SCLValidateTool.XSD.SCL_v20",
+                        ResourceFolder = "SCLValidateTool.XSD.SCL_v20",
                         Path = "/SCLValidateTool;component/XSD/SCL_v20/SCL.xsd"
                     },
                  new SchemaInfo
                     {
                         Key = "V21",
                         TargetNamespace = "http://www.iec.ch/61850/2003/SCL",
-                        ResourseFolder = "SCLValidateTool.XSD.SCL_v21",
+                        ResourceFolder = "SCLValidateTool.XSD.SCL_v21",
                         Path = "/SCLValidateTool;component/XSD/SCL_v21/SCL.xsd"
                     },
                  new SchemaInfo
                     {
                         Key = "V21-2007B",
                         TargetNamespace = "http://www.iec.ch/61850/2003/SCL",
-                        ResourseFolder = "SCLValidateTool.XSD.SCL_v21_2007B",
+                        ResourceFolder = "SCLValidateTool.XSD.SCL_v21_2007B",
                         Path = "/SCLValidateTool;component/XSD/SCL_v21_2007B/SCL.xsd"
                     },
             };
@@ -191,13 +190,13 @@ namespace SCLValidateTool
             var xsdInfo = xsdInfos.First(x => string.Equals(x.Key, xsdVer, StringComparison.OrdinalIgnoreCase));
 
             var xmlSchemaSet = new XmlSchemaSet();
-            xmlSchemaSet.XmlResolver = new SclSchemaResolver(xsdInfo.ResourseFolder);
+            xmlSchemaSet.XmlResolver = new SclSchemaResolver(xsdInfo.ResourceFolder);
             xmlSchemaSet.CompilationSettings = new XmlSchemaCompilationSettings();
 
             Console.Write(Resources.Prepare_XSD, xsdVer);
 
             // Загружаем основную схему
-            using (var s = typeof(Program).Assembly.GetManifestResourceStream(xsdInfo.ResourseFolder+".SCL.xsd"))
+            using (var s = typeof(Program).Assembly.GetManifestResourceStream(xsdInfo.ResourceFolder+".SCL.xsd"))
             {
                 using (var reader = XmlReader.Create(s))
                 {
@@ -211,7 +210,7 @@ namespace SCLValidateTool
             try
             {
                 // Загружаем внешние схемы
-                using (var s = typeof(Program).Assembly.GetManifestResourceStream(xsdInfo.ResourseFolder + ".SCL_Coordinates.xsd"))
+                using (var s = typeof(Program).Assembly.GetManifestResourceStream(xsdInfo.ResourceFolder + ".SCL_Coordinates.xsd"))
                 {
                     using (var reader = XmlReader.Create(s))
                     {
