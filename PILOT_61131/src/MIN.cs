@@ -126,11 +126,11 @@ namespace PILOT_61131
 				}
                 // The raw bits are reinterpreted so the check can match exact bit patterns rather
                 // than rely on comparisons.
-                ulong num = *(ulong*)(&IN1);
-                ulong num2 = *(ulong*)(&IN2);
+                ulong bits1 = *(ulong*)(&IN1);
+                ulong bits2 = *(ulong*)(&IN2);
                 // ENO is false if either input matches one of the listed patterns; OUT itself is
                 // not checked.
-                return num != 9218868437227405312UL && num != 18442240474082181120UL && num != 18444492273895866368UL && num2 != 9218868437227405312UL && num2 != 18442240474082181120UL && num2 != 18444492273895866368UL;
+                return bits1 != 9218868437227405312UL && bits1 != 18442240474082181120UL && bits1 != 18444492273895866368UL && bits2 != 9218868437227405312UL && bits2 != 18442240474082181120UL && bits2 != 18444492273895866368UL;
             }
             public static bool __Process_ENO(out short OUT, [VAR_INPUT("INT")] [NameVisible(false)] short IN1, [VAR_INPUT("INT")] [NameVisible(false)] short IN2)
 			{
@@ -178,11 +178,11 @@ namespace PILOT_61131
 				{
                     OUT = IN2;
 				}
-                uint num = *(uint*)(&IN1);
-                uint num2 = *(uint*)(&IN2);
+                uint bits1 = *(uint*)(&IN1);
+                uint bits2 = *(uint*)(&IN2);
                 // The first test per input ignores the sign bit, so it covers both signs of that
                 // pattern.
-                return (num & 2147483647U) != 2139095040U && num != 4290772992U && (num2 & 2147483647U) != 2139095040U && num2 != 4290772992U;
+                return (bits1 & 2147483647U) != 2139095040U && bits1 != 4290772992U && (bits2 & 2147483647U) != 2139095040U && bits2 != 4290772992U;
             }
             public static bool __Process_ENO(out ushort OUT, [VAR_INPUT("UINT")] [NameVisible(false)] ushort IN1, [VAR_INPUT("UINT")] [NameVisible(false)] ushort IN2)
 			{

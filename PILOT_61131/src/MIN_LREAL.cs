@@ -11,22 +11,21 @@ namespace PILOT_61131
 		{
             public static double __Process([VAR_INPUT("LREAL")] [NameVisible(false)] double IN1, [VAR_INPUT("LREAL")] [NameVisible(false)] double IN2)
 			{
-                double num = IN1;
+                double result = IN1;
                 if (IN2 < IN1)
 				{
-                    num = IN2;
+                    result = IN2;
 				}
-                return num;
+                return result;
             }
             public unsafe static bool __Process_ENO(out double OUT, [VAR_INPUT("LREAL")] [NameVisible(false)] double IN1, [VAR_INPUT("LREAL")] [NameVisible(false)] double IN2)
 			{
                 // This reuses __Process, so tie and NaN handling match the plain call.
-                double num = __Process(IN1, IN2);
-                OUT = num;
+                OUT = __Process(IN1, IN2);
                 // The ENO result depends only on the raw bits of the inputs, not on the result.
-                ulong num2 = *(ulong*)(&IN1);
-                ulong num3 = *(ulong*)(&IN2);
-                return num2 != 9218868437227405312UL && num2 != 18442240474082181120UL && num2 != 18444492273895866368UL && num3 != 9218868437227405312UL && num3 != 18442240474082181120UL && num3 != 18444492273895866368UL;
+                ulong bits1 = *(ulong*)(&IN1);
+                ulong bits2 = *(ulong*)(&IN2);
+                return bits1 != 9218868437227405312UL && bits1 != 18442240474082181120UL && bits1 != 18444492273895866368UL && bits2 != 9218868437227405312UL && bits2 != 18442240474082181120UL && bits2 != 18444492273895866368UL;
             }
 		}
 }

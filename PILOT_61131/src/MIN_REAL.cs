@@ -23,12 +23,11 @@ namespace PILOT_61131
             /// </summary>
             public unsafe static bool __Process_ENO(out float OUT, [NameVisible(false)] [VAR_INPUT("REAL")] float IN1, [VAR_INPUT("REAL")] [NameVisible(false)] float IN2)
 			{
-                float num = __Process(IN1, IN2);
-                OUT = num;
-                uint num2 = *(uint*)(&IN1);
-                uint num3 = *(uint*)(&IN2);
+                OUT = __Process(IN1, IN2);
+                uint bits1 = *(uint*)(&IN1);
+                uint bits2 = *(uint*)(&IN2);
                 // The mask drops the sign bit, so both signs of that pattern are rejected.
-                return (num2 & 2147483647U) != 2139095040U && num2 != 4290772992U && (num3 & 2147483647U) != 2139095040U && num3 != 4290772992U;
+                return (bits1 & 2147483647U) != 2139095040U && bits1 != 4290772992U && (bits2 & 2147483647U) != 2139095040U && bits2 != 4290772992U;
             }
 		}
 }
