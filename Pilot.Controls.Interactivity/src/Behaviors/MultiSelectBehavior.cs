@@ -47,10 +47,10 @@ namespace belvaro.Behaviors
             {
                 multiSelect.ItemType = ResolveItemType(newCollection);
             }
-            INotifyCollectionChanged newBulkObservableCollection = e.NewValue as INotifyCollectionChanged;
-            if (newBulkObservableCollection != null)
+            INotifyCollectionChanged newNotifyingCollection = e.NewValue as INotifyCollectionChanged;
+            if (newNotifyingCollection != null)
             {
-                newBulkObservableCollection.CollectionChanged += multiSelect.OnViewModelCollectionChanged;
+                newNotifyingCollection.CollectionChanged += multiSelect.OnViewModelCollectionChanged;
             }
         }
         private void OnViewModelCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -150,10 +150,10 @@ namespace belvaro.Behaviors
 
             AssociatedObject.SelectionChanged -= OnSelectorSelectionChanged;
 
-            INotifyCollectionChanged newCollection = SelectedItems as INotifyCollectionChanged;
-            if (newCollection != null)
+            INotifyCollectionChanged collection = SelectedItems as INotifyCollectionChanged;
+            if (collection != null)
             {
-                newCollection.CollectionChanged -= OnViewModelCollectionChanged;
+                collection.CollectionChanged -= OnViewModelCollectionChanged;
             }
         }
 
@@ -246,11 +246,11 @@ namespace belvaro.Behaviors
             if (selector is null)
                 throw new ArgumentNullException(nameof(selector));
 
-            if (selector is MultiSelector)
-                return ((MultiSelector)selector).SelectedItems;
+            if (selector is MultiSelector multiSelector)
+                return multiSelector.SelectedItems;
 
-            if (selector is ListBox)
-                return ((ListBox)selector).SelectedItems;
+            if (selector is ListBox listBox)
+                return listBox.SelectedItems;
 
             throw new InvalidOperationException("Target object has no SelectedItems property to bind.");
         }
