@@ -80,11 +80,10 @@ namespace PILOT_MT_LIB
 
         private void Init_connection()
         {
-            String HOST_1 = StringHelper.FromArray(HOST).ToString();
-            int PORT_1 = PORT;
-            _private.host = HOST_1;
-            _private.port = PORT_1;
-            TCPClient client = new TCPClient(HOST_1, PORT_1);
+            String host = StringHelper.FromArray(HOST);
+            _private.host = host;
+            _private.port = PORT;
+            TCPClient client = new TCPClient(host, PORT);
             _private.client = client;
         }
         private void DeInit_connection()
@@ -103,7 +102,7 @@ namespace PILOT_MT_LIB
                     _private.data = null;
                 }
             }
-            var socket = (client as TCPClient).Socket;
+            var socket = client.Socket;
             // Close only acts on a connected socket; a disconnected one is left open.
             TCPServer.Close(socket, System.Net.Sockets.SocketError.Success, System.Net.Sockets.SocketShutdown.Both);
             bool p = socket.Connected;
@@ -126,28 +125,27 @@ namespace PILOT_MT_LIB
         private void Connection(object obj)
         {
             TCPClient client = obj as TCPClient;
-            Socket socket = null;
-            socket = client.Connect(_private);
+            Socket socket = client.Connect(_private);
             TCPServer.ConfigureSocket(socket);
             _private.cnt++;
             DONE = true;
             ERR = 0;
-            DataServ m = new DataServ();
-            m.sDat = socket;
-            m.linkParent = client;
-            // m is always a new object, so the reference check never finds it and the else branch
-            // cannot run.
-            if (!BaseTCP.LinkList.LinkedList_contains(m))
+            DataServ connection = new DataServ();
+            connection.sDat = socket;
+            connection.linkParent = client;
+            // connection is always a new object, so the reference check never finds it and the else
+            // branch cannot run.
+            if (!BaseTCP.LinkList.LinkedList_contains(connection))
             {
-                BaseTCP.LinkList.LinkedList_add(m);
-                _private.data = m;
+                BaseTCP.LinkList.LinkedList_add(connection);
+                _private.data = connection;
                 // id = list size * 100 + count of connects by this block, e.g. 2 items and the 3rd
                 // connect give 203; the next free id when another connection holds that one.
                 UInt32 id = (UInt32)(BaseTCP.LinkList.LinkedList_size() * 100 + _private.cnt);
                 while (BaseTCP.LinkList.LinkedList_GetID((int)id) != null)
                     id++;
-                m.id = id;
-                ID = m.id;
+                connection.id = id;
+                ID = connection.id;
 
             }
             else
@@ -163,7 +161,7 @@ namespace PILOT_MT_LIB
             }
 
             // Signals __Process to tear the connection down on its next scan.
-            m.tokenclose = true;
+            connection.tokenclose = true;
         }
 
     }

@@ -89,8 +89,7 @@ namespace PILOT_MT_LIB
                         // The buffer only grows, so it is reused once it is large enough.
                         if (_private.Buffer == null || _private.Buffer.Length < SIZE_SEND)
                         {
-                            byte[] buffer = new byte[SIZE_SEND];
-                            _private.Buffer = buffer;
+                            _private.Buffer = new byte[SIZE_SEND];
                         }
 
                         // DATA_SEND must point to at least SIZE_SEND readable bytes.
