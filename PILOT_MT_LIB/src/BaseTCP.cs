@@ -76,17 +76,18 @@ namespace PILOT_MT_LIB
         /// </summary>
         public static int Help_set_id(int id, TCPServer value)
         {
-
-            for (int i = 0; i < handletypeMT.Length; i++)
-            {
-                if (handletypeMT[i] == null)
+            // Servers started in the same scan register at once: the search and the fill share one lock.
+            lock (handletypeMT)
+                for (int i = 0; i < handletypeMT.Length; i++)
                 {
-                    handletypeMT[i] = new HandleTableItem();
-                    handletypeMT[i].key = id;
-                    handletypeMT[i].value = value;
-                    return id;
+                    if (handletypeMT[i] == null)
+                    {
+                        handletypeMT[i] = new HandleTableItem();
+                        handletypeMT[i].key = id;
+                        handletypeMT[i].value = value;
+                        return id;
+                    }
                 }
-            }
             return 0;
         }
 

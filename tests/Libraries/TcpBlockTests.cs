@@ -151,6 +151,25 @@ namespace Pilot.Tests.Libraries
         }
 
         [Fact]
+        public void TwoServersStartedInTheSameScanEachAnswerThroughTheirOwnId()
+        {
+            int[] ports = { FreePort(), FreePort() };
+            var servers = new TCP_SERVER[2];
+            for (int i = 0; i < 2; i++)
+            {
+                servers[i] = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(ports[i] + "\0") };
+                servers[i].__Init();
+            }
+            StepUntil(() => Array.TrueForAll(servers, s => s.DONE && s.ID != 0), () => Array.ForEach(servers, s => s.__Process()));
+            for (int i = 0; i < 2; i++)
+            {
+                var write = new TCP_WRITE { EN = true, ID = servers[i].ID };
+                write.__Init();
+                PingIsAnswered(ports[i], new TCP_READ { EN = true, ID = servers[i].ID }, write);
+            }
+        }
+
+        [Fact]
         public void ServerDestroyedBeforeItsFirstClientLetsGoOfItsPort()
         {
             var port = FreePort();
