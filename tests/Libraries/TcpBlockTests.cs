@@ -150,22 +150,56 @@ namespace Pilot.Tests.Libraries
             PingIsAnswered(second, read, write);
         }
 
+        /// <summary>
+        /// Runs in a fresh AppDomain, as the runtime runs a program: there both servers register
+        /// for the first time at once. Gives what failed, or null.
+        /// </summary>
+        public class TwoServersInOneScan : MarshalByRefObject
+        {
+            public string Run()
+            {
+                try
+                {
+                    ServeBoth();
+                    return null;
+                }
+                catch (Exception e)
+                {
+                    return e.Message;
+                }
+            }
+
+            static void ServeBoth()
+            {
+                int[] ports = { FreePort(), FreePort() };
+                var servers = new TCP_SERVER[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    servers[i] = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(ports[i] + "\0") };
+                    servers[i].__Init();
+                }
+                StepUntil(() => Array.TrueForAll(servers, s => s.DONE && s.ID != 0), () => Array.ForEach(servers, s => s.__Process()));
+                for (int i = 0; i < 2; i++)
+                {
+                    var write = new TCP_WRITE { EN = true, ID = servers[i].ID };
+                    write.__Init();
+                    PingIsAnswered(ports[i], new TCP_READ { EN = true, ID = servers[i].ID }, write);
+                }
+                Array.ForEach(servers, s => s.__Destroy());
+            }
+        }
+
         [Fact]
         public void TwoServersStartedInTheSameScanEachAnswerThroughTheirOwnId()
         {
-            int[] ports = { FreePort(), FreePort() };
-            var servers = new TCP_SERVER[2];
-            for (int i = 0; i < 2; i++)
+            var domain = AppDomain.CreateDomain("TwoServersInOneScan", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+            try
             {
-                servers[i] = new TCP_SERVER { HOST = Encoding.ASCII.GetBytes("127.0.0.1\0"), PORT = Encoding.ASCII.GetBytes(ports[i] + "\0") };
-                servers[i].__Init();
+                Assert.Null(((TwoServersInOneScan)domain.CreateInstanceAndUnwrap(typeof(TwoServersInOneScan).Assembly.FullName, typeof(TwoServersInOneScan).FullName)).Run());
             }
-            StepUntil(() => Array.TrueForAll(servers, s => s.DONE && s.ID != 0), () => Array.ForEach(servers, s => s.__Process()));
-            for (int i = 0; i < 2; i++)
+            finally
             {
-                var write = new TCP_WRITE { EN = true, ID = servers[i].ID };
-                write.__Init();
-                PingIsAnswered(ports[i], new TCP_READ { EN = true, ID = servers[i].ID }, write);
+                AppDomain.Unload(domain);
             }
         }
 
